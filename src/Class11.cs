@@ -1,0 +1,28 @@
+using System.IO;
+using System.Windows.Forms;
+using System.Xml.Linq;
+
+namespace SamFirm
+{
+	/// <summary>
+	/// Settings, kept as one element each in Settings.xml beside the exe. The file ships with the
+	/// build; a missing element reads as empty.
+	/// </summary>
+	internal static class Class11
+	{
+		private static string SettingsPath => Path.Combine(Application.StartupPath, "Settings.xml");
+
+		public static string smethod_1(string name)
+		{
+			XElement element = XDocument.Load(SettingsPath).Root.Element(name);
+			return (element == null) ? string.Empty : element.Value;
+		}
+
+		public static void smethod_2(string name, string value)
+		{
+			XDocument document = XDocument.Load(SettingsPath);
+			document.Root.SetElementValue(name, value);
+			document.Save(SettingsPath);
+		}
+	}
+}

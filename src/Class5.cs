@@ -1,0 +1,33 @@
+using System.IO;
+using System.Windows.Forms;
+using ns0;
+
+namespace SamFirm
+{
+	/// <summary>
+	/// The log: lines go to the main window's log box from any thread, and the box is saved to
+	/// SamFirm.log beside the exe when the window closes.
+	/// </summary>
+	internal static class Class5
+	{
+		private static Form0 form;
+
+		public static void smethod_1(Form0 form0)
+		{
+			form = form0;
+		}
+
+		public static void smethod_3()
+		{
+			File.WriteAllText(Path.Combine(Application.StartupPath, "SamFirm.log"), form.method_8().Text);
+		}
+
+		public static void smethod_4(string text)
+		{
+			form.method_8().Invoke((MethodInvoker)delegate
+			{
+				form.method_2(text + "\n");
+			});
+		}
+	}
+}
