@@ -1,0 +1,172 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Xml.Linq;
+
+namespace SamFirm
+{
+	/// <summary>
+	/// The firmware lookup and download against Samsung's servers (shared/fus-protocol.md). The
+	/// three hosts are the settings FotaServer, FusServer and CloudServer.
+	/// </summary>
+	internal static class Class0
+	{
+		/// <summary>
+		/// A lookup's answer. string_5 empty means nothing was found.
+		/// </summary>
+		public struct Struct0
+		{
+			public string string_0;
+
+			public string string_2;
+
+			public string string_5;
+
+			public string string_6;
+
+			/// <summary>
+			/// The size in bytes, as decimal text.
+			/// </summary>
+			public string string_7;
+
+			public string string_8;
+
+			public string string_9;
+
+			public string string_10;
+
+			public string string_11;
+
+			/// <summary>
+			/// 1 factory, 0 home: selects string_10 or string_11 for the .enc4 key.
+			/// </summary>
+			public int int_0;
+
+			/// <summary>
+			/// BINARY_CRC as BitConverter.GetBytes of the number; null when the answer has none.
+			/// </summary>
+			public byte[] byte_0;
+		}
+
+		/// <summary>
+		/// Looks up the newest firmware. An unknown model and region, or an answer whose status is
+		/// not 200, gives an empty struct; a failed request throws.
+		/// </summary>
+		public static Struct0 smethod_3(string model, string region, bool binaryNature)
+		{
+			Struct0 result = default(Struct0);
+			string version = LatestVersion(model, region);
+			if (version == null)
+			{
+				return result;
+			}
+			Class3.smethod_1();
+			XElement answer = Post("NF_DownloadBinaryInform.do", "ACCESS_MODE", "2", "BINARY_NATURE", binaryNature ? "1" : "0", "CLIENT_PRODUCT", "Smart Switch", "DEVICE_FW_VERSION", version, "DEVICE_LOCAL_CODE", region, "DEVICE_MODEL_NAME", model, "LOGIC_CHECK", LogicCheck(version, Class3.string_1));
+			XElement results = answer.Element("FUSBody").Element("Results");
+			if ((string)results.Element("Status") != "200")
+			{
+				return result;
+			}
+			XElement put = answer.Element("FUSBody").Element("Put");
+			Func<string, string> field = (string name) => (string)put.Element(name)?.Element("Data");
+			result.string_0 = field("DEVICE_MODEL_NAME");
+			result.string_2 = (string)results.Element("LATEST_FW_VERSION").Element("Data");
+			result.string_5 = field("BINARY_NAME");
+			result.string_6 = field("MODEL_PATH");
+			result.string_7 = field("BINARY_BYTE_SIZE");
+			result.string_8 = field("DEVICE_MODEL_TYPE");
+			result.string_9 = field("DEVICE_LOCAL_CODE");
+			result.string_10 = field("LOGIC_VALUE_FACTORY");
+			result.string_11 = field("LOGIC_VALUE_HOME");
+			result.int_0 = int.Parse(field("BINARY_NATURE"));
+			if (!string.IsNullOrEmpty(field("BINARY_CRC")))
+			{
+				result.byte_0 = BitConverter.GetBytes(uint.Parse(field("BINARY_CRC")));
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Downloads the file that a lookup found, appended to saveTo from its current length, so
+		/// that a partial file is resumed. It starts a new session, since the server may have
+		/// forgotten the lookup's.
+		/// </summary>
+		public static void smethod_0(string path, string file, string version, string region, string modelType, string saveTo, string size)
+		{
+			Class3.smethod_1();
+			string name = file.Split('.')[0];
+			XElement answer = Post("NF_DownloadBinaryInitForMass.do", "BINARY_FILE_NAME", file, "DEVICE_FW_VERSION", version, "DEVICE_LOCAL_CODE", region, "DEVICE_MODEL_TYPE", modelType, "LOGIC_CHECK", LogicCheck(name.Substring(name.Length - 16), Class3.string_1));
+			string status = (string)answer.Element("FUSBody").Element("Results").Element("Status");
+			if (status != "200")
+			{
+				throw new WebException("BinaryInit refused, status " + status);
+			}
+			Class13.smethod_0(Class11.smethod_1("CloudServer") + "/NF_DownloadBinaryForMass.do?file=" + path + file, saveTo, long.Parse(size));
+		}
+
+		/// <summary>
+		/// For each character c of value, input[c &amp; 0xF]. Used for LOGIC_CHECK and the .enc4 key.
+		/// </summary>
+		internal static string LogicCheck(string input, string value)
+		{
+			return new string(value.Select((char c) => input[c & 0xF]).ToArray());
+		}
+
+		/// <summary>
+		/// The newest version as PDA/CSC/PHONE/DATA, or null when the server does not know the
+		/// model and region (403).
+		/// </summary>
+		private static string LatestVersion(string model, string region)
+		{
+			string latest;
+			try
+			{
+				using (WebResponse response = WebRequest.Create(Class11.smethod_1("FotaServer") + "/firmware/" + region + "/" + model + "/version.xml").GetResponse())
+				{
+					latest = XDocument.Load(response.GetResponseStream()).Root.Element("firmware").Element("version").Element("latest").Value;
+				}
+			}
+			catch (WebException ex) when ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.Forbidden)
+			{
+				return null;
+			}
+			string[] parts = latest.Split('/');
+			if (parts.Length == 3)
+			{
+				parts = parts.Concat(new[] { parts[0] }).ToArray();
+			}
+			if (parts[2].Length == 0)
+			{
+				parts[2] = parts[0];
+			}
+			return string.Join("/", parts);
+		}
+
+		/// <summary>
+		/// POSTs a FUSMsg whose Put holds the given name and value pairs, and returns the answer.
+		/// </summary>
+		private static XElement Post(string page, params string[] fields)
+		{
+			XElement put = new XElement("Put");
+			for (int i = 0; i < fields.Length; i += 2)
+			{
+				put.Add(new XElement(fields[i], new XElement("Data", fields[i + 1])));
+			}
+			XElement message = new XElement("FUSMsg", new XElement("FUSHdr", new XElement("ProtoVer", "1.0")), new XElement("FUSBody", put));
+			byte[] body = Encoding.UTF8.GetBytes(message.ToString(SaveOptions.DisableFormatting));
+			HttpWebRequest request = Class3.smethod_2(Class11.smethod_1("FusServer") + "/" + page, false);
+			request.Method = "POST";
+			request.ContentType = "application/xml";
+			using (Stream stream = request.GetRequestStream())
+			{
+				stream.Write(body, 0, body.Length);
+			}
+			using (HttpWebResponse response = Class3.smethod_3(request))
+			{
+				return XDocument.Load(response.GetResponseStream()).Root;
+			}
+		}
+	}
+}
