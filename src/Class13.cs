@@ -1,0 +1,91 @@
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Windows.Forms;
+using ns0;
+
+namespace SamFirm
+{
+	/// <summary>
+	/// The file transfer: progress bar, speed label and the stop flag of the main window.
+	/// </summary>
+	internal static class Class13
+	{
+		private static Form0 form;
+
+		public static void smethod_1(Form0 form0)
+		{
+			form = form0;
+		}
+
+		/// <summary>
+		/// Appends the file at url to saveTo from saveTo's current length, until the end or until
+		/// the stop flag is set. A connection that drops before the end sets ReconnectDownload and
+		/// the stop flag, so that DownloadWorker reconnects.
+		/// </summary>
+		public static void smethod_0(string url, string saveTo, long size)
+		{
+			long done = File.Exists(saveTo) ? new FileInfo(saveTo).Length : 0;
+			HttpWebRequest request = Class3.smethod_2(url, true);
+			if (done > 0)
+			{
+				request.AddRange(done);
+			}
+			using (HttpWebResponse response = Class3.smethod_3(request))
+			{
+				// 200 instead of 206: the server sends the whole file.
+				if (response.StatusCode != HttpStatusCode.PartialContent)
+				{
+					done = 0;
+				}
+				using (FileStream file = new FileStream(saveTo, (done > 0) ? FileMode.Append : FileMode.Create))
+				{
+					try
+					{
+						Copy(response.GetResponseStream(), file, done, size);
+					}
+					catch (IOException)
+					{
+					}
+					catch (WebException)
+					{
+					}
+				}
+			}
+			if (!form.method_3() && new FileInfo(saveTo).Length < size)
+			{
+				Utility.ReconnectDownload = true;
+				form.method_4(true);
+			}
+		}
+
+		private static void Copy(Stream source, FileStream file, long done, long size)
+		{
+			byte[] buffer = new byte[65536];
+			int percent = -1;
+			long speedStart = done;
+			Stopwatch watch = Stopwatch.StartNew();
+			int read;
+			while (!form.method_3() && (read = source.Read(buffer, 0, buffer.Length)) > 0)
+			{
+				file.Write(buffer, 0, read);
+				done += read;
+				if (done * 100 / size != percent)
+				{
+					percent = (int)(done * 100 / size);
+					form.method_7(percent);
+				}
+				if (watch.ElapsedMilliseconds >= 1000)
+				{
+					long speed = (done - speedStart) * 1000 / watch.ElapsedMilliseconds / 1024;
+					form.method_9().Invoke((MethodInvoker)delegate
+					{
+						form.method_9().Text = speed + " KB/s";
+					});
+					speedStart = done;
+					watch.Restart();
+				}
+			}
+		}
+	}
+}
