@@ -1265,7 +1265,7 @@ namespace ns0
 		private void infoButton_Click(object sender, EventArgs e)
 		{
 			string model = comboBox_1.Text;
-			Process.Start("https://updato.com/firmware-archive-select-model/?exact=1&q=" + model);
+			Utility.OpenPage("https://updato.com/firmware-archive-select-model/?exact=1&q=" + model);
 		}
 
 		private void modelComboBox_SelectedIndexChanged(object sender, EventArgs e)
@@ -1285,7 +1285,7 @@ namespace ns0
 				// The model is lower-cased for the URL; typed text is upper-cased by
 				// comboBox_KeyPress.
 				string model = comboBox_1.Text.ToLower();
-				Process.Start("https://factory-images.example/samsung-" + model);
+				Utility.OpenPage("https://factory-images.example/samsung-" + model);
 			}
 		}
 
@@ -1321,17 +1321,17 @@ namespace ns0
 
 		private void samFirmToolcomToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Process.Start("https://firmware-tools.example/");
+			Utility.OpenPage("https://firmware-tools.example/");
 		}
 
 		private void odinDownloadercomToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Process.Start("https://flash-utility.example/");
+			Utility.OpenPage("https://flash-utility.example/");
 		}
 
 		private void samsungUsbDrivercomToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Process.Start("https://device-drivers.example/");
+			Utility.OpenPage("https://device-drivers.example/");
 		}
 
 		protected override void Dispose(bool disposing)

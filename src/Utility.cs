@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Hashing;
 using System.Net;
@@ -54,6 +55,22 @@ namespace SamFirm
 			{
 				// Any HTTP answer, an error status too, means the server is reachable again.
 				return ex.Response != null;
+			}
+		}
+
+		/// <summary>
+		/// Opens a page in the default browser. Mono's shell execute fails to hand an address to
+		/// xdg-open, so on Linux xdg-open is called directly.
+		/// </summary>
+		public static void OpenPage(string url)
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+			{
+				Process.Start("xdg-open", url);
+			}
+			else
+			{
+				Process.Start(url);
 			}
 		}
 
