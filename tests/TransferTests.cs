@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using Xunit;
+
+namespace SamFirm.Tests
+{
+	public class TransferTests
+	{
+		private static Window CheckedWindow(bool binaryNature, bool autoDecrypt)
+		{
+			Class11.smethod_2("Model", StandIn.Model);
+			Class11.smethod_2("Region", StandIn.Region);
+			Class11.smethod_2("BinaryNature", binaryNature.ToString());
+			Class11.smethod_2("AutoDecrypt", autoDecrypt.ToString());
+			Window window = new Window();
+			window.Check(StandIn.Model, StandIn.Region);
+			return window;
+		}
+
+		[Fact]
+		public void DownloadEndsWithTheEncryptedFileAndAMatchingCrc()
+		{
+			using (StandIn standIn = new StandIn())
+			using (Window window = CheckedWindow(false, false))
+			{
+				string file = standIn.SavePath(".enc4");
+				window.Download(file);
+				window.WaitFor(() => window.Log.Contains("CRC matched."));
+				Assert.Equal(standIn.Encrypted(0), File.ReadAllBytes(file));
+			}
+		}
+
+		[Fact]
+		public void PauseStopsTheDownloadAndTheNextStartResumesThePartialFile()
+		{
+			using (StandIn standIn = new StandIn(100000))
+			using (Window window = CheckedWindow(false, false))
+			{
+				string file = standIn.SavePath(".enc4");
+				window.Download(file);
+				window.WaitFor(() => window.Form.button_4.Text == "暂停" && File.Exists(file) && new FileInfo(file).Length > 0);
+				window.Form.button_4.PerformClick();
+				window.WaitFor(() => window.Form.button_4.Text == "继续下载");
+				Assert.Contains("下载暂停。", window.Log);
+				Assert.InRange(new FileInfo(file).Length, 1, standIn.Encrypted(0).Length - 1);
+				window.Download(file);
+				window.WaitFor(() => window.Log.Contains("CRC matched."));
+				Assert.Equal(standIn.Encrypted(0), File.ReadAllBytes(file));
+			}
+		}
+
+		[Fact]
+		public void WrongCrcDeletesTheFile()
+		{
+			using (StandIn standIn = new StandIn())
+			using (Window window = CheckedWindow(false, false))
+			{
+				Class0.Struct0 firmwareInfo = window.Get<Class0.Struct0>("firmwareInfo");
+				firmwareInfo.byte_0 = BitConverter.GetBytes(BitConverter.ToUInt32(firmwareInfo.byte_0, 0) + 1);
+				window.Set("firmwareInfo", firmwareInfo);
+				string file = standIn.SavePath(".enc4");
+				window.Download(file);
+				window.WaitFor(() => window.Log.Contains("Error: CRC does not match."));
+				Assert.False(File.Exists(file));
+			}
+		}
+
+		[Fact]
+		public void ServerStoppedDuringTheTransferIsReconnectedToAndTheFileCompletes()
+		{
+			using (StandIn standIn = new StandIn(100000))
+			using (Window window = CheckedWindow(false, false))
+			{
+				string file = standIn.SavePath(".enc4");
+				window.Download(file);
+				window.WaitFor(() => File.Exists(file) && new FileInfo(file).Length > 0);
+				standIn.Stop();
+				window.WaitFor(() => window.Log.Contains("Reconnecting..."));
+				standIn.Start();
+				window.WaitFor(() => window.Log.Contains("CRC matched."));
+				Assert.Equal(standIn.Encrypted(0), File.ReadAllBytes(file));
+			}
+		}
+
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void DownloadedEnc4FileIsDecryptedToThePlainFile(bool binaryNature)
+		{
+			using (StandIn standIn = new StandIn())
+			using (Window window = CheckedWindow(binaryNature, true))
+			{
+				string file = standIn.SavePath(".enc4");
+				window.Download(file);
+				window.WaitFor(() => window.Log.Contains("所有任务已经完成"));
+				Assert.False(File.Exists(file));
+				Assert.Equal(File.ReadAllBytes(standIn.PlainFile), File.ReadAllBytes(standIn.SavePath("")));
+			}
+		}
+
+		[Fact]
+		public void Enc2FileIsDecryptedWithTheKeyOfTheLastLookup()
+		{
+			using (StandIn standIn = new StandIn())
+			using (Window window = CheckedWindow(false, false))
+			{
+				byte[] plain = Encoding.ASCII.GetBytes("an .enc2 firmware file");
+				string file = standIn.SavePath(".enc2");
+				using (MD5 md5 = MD5.Create())
+				using (Aes aes = Aes.Create())
+				{
+					aes.Key = md5.ComputeHash(Encoding.ASCII.GetBytes(StandIn.Region + ":" + StandIn.Model + ":" + StandIn.Version));
+					aes.Mode = CipherMode.ECB;
+					File.WriteAllBytes(file, aes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length));
+				}
+				window.Form.string_1 = file;
+				window.Call("decryptButton_Click", EventArgs.Empty);
+				window.WaitFor(() => window.Log.Contains("所有任务已经完成"));
+				Assert.Equal(plain, File.ReadAllBytes(standIn.SavePath("")));
+			}
+		}
+	}
+}

@@ -1,0 +1,165 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SamFirm.Tests
+{
+	public class WindowTests
+	{
+		private static void SaveSettings(string model, string region)
+		{
+			Class11.smethod_2("Model", model);
+			Class11.smethod_2("Region", region);
+			Class11.smethod_2("BinaryNature", "False");
+			Class11.smethod_2("AutoDecrypt", "True");
+		}
+
+		[Fact]
+		public void StartWithoutSavedModelFillsListsAndShowsPlaceholders()
+		{
+			SaveSettings("", "");
+			using (Window window = new Window())
+			{
+				Assert.Equal(5, window.Form.comboBox_1.Items.Count);
+				Assert.Equal("Afghanistan (AFG)", window.Form.comboBox_0.Items[0]);
+				Assert.Equal("Select Model", window.Form.comboBox_1.Text);
+				Assert.Equal("Select Region", window.Form.comboBox_0.Text);
+				Assert.True(window.Form.button_4.Enabled);
+			}
+		}
+
+		[Fact]
+		public void CloseSavesSettingsAndRemovesListsAndTheNextStartRestoresThem()
+		{
+			SaveSettings("", "");
+			using (Window window = new Window())
+			{
+				window.Form.comboBox_1.Text = "SM-G960F";
+				window.Form.comboBox_0.Text = "Germany (DBT)";
+				window.Form.checkBox_0.Checked = true;
+				window.Form.checkBox_1.Checked = false;
+			}
+			Assert.False(File.Exists(Path.Combine(Application.StartupPath, "DLL", "models.ini")));
+			Assert.False(File.Exists(Path.Combine(Application.StartupPath, "DLL", "region.ini")));
+			Assert.Equal("True", Class11.smethod_1("BinaryNature"));
+			using (Window window = new Window())
+			{
+				Assert.Equal(5, window.Form.comboBox_1.Items.Count);
+				Assert.Equal("SM-G960F", window.Form.comboBox_1.Text);
+				Assert.Equal("Germany (DBT)", window.Form.comboBox_0.Text);
+				Assert.True(window.Form.checkBox_0.Checked);
+				Assert.False(window.Form.checkBox_1.Checked);
+				Assert.False(window.Form.button_4.Enabled);
+				Assert.Contains("使用说明", window.Log);
+			}
+		}
+
+		[Fact]
+		public void RegionListEntryGivesItsCodeAndTypedTextPassesThrough()
+		{
+			SaveSettings("", "");
+			using (Window window = new Window())
+			{
+				window.Form.method_5("Germany (DBT)");
+				Assert.Equal("DBT", window.Form.string_0);
+				window.Form.method_5("XEF");
+				Assert.Equal("XEF", window.Form.string_0);
+			}
+		}
+
+		[Fact]
+		public void CheckFillsFileVersionAndSizeAndAnUnknownModelClearsThem()
+		{
+			SaveSettings("", "");
+			using (StandIn standIn = new StandIn())
+			using (Window window = new Window())
+			{
+				window.Check(StandIn.Model, "Germany (DBT)");
+				Assert.Equal(StandIn.FileName + ".enc4", window.Get<TextBox>("fileTextBox").Text);
+				Assert.Equal(StandIn.Version, window.Form.textBox_1.Text);
+				Assert.Equal(standIn.Encrypted(0).Length.ToString(), window.Get<Class0.Struct0>("firmwareInfo").string_7);
+				Assert.Equal("0 GB", window.Get<Label>("sizeLabel").Text);
+				window.Check("SM-A515F", "DBT");
+				Assert.Equal("", window.Get<TextBox>("fileTextBox").Text);
+				Assert.Equal("", window.Form.textBox_1.Text);
+				Assert.Equal("", window.Get<Label>("sizeLabel").Text);
+			}
+		}
+
+		[Fact]
+		public void PlaceholdersGiveTheirMessagesAndAFailedRequestIsLogged()
+		{
+			SaveSettings("", "");
+			using (StandIn standIn = new StandIn())
+			using (Window window = new Window())
+			{
+				window.Form.button_3.PerformClick();
+				Assert.Contains("请输入信息……", window.Log);
+				window.Form.comboBox_1.Text = StandIn.Model;
+				window.Form.button_3.PerformClick();
+				Assert.Contains("Please Select or input Region ...", window.Log);
+				Assert.Equal("", window.Get<TextBox>("fileTextBox").Text);
+				standIn.Stop();
+				window.Check(StandIn.Model, StandIn.Region);
+				Assert.Contains("Sorry , File is not Found", window.Log);
+			}
+		}
+
+		[Fact]
+		public void LinksHandTheirAddressToXdgOpenAndOldFirmwareNeedsAModel()
+		{
+			SaveSettings("", "");
+			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			string opened = Path.Combine(folder, "opened");
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, "xdg-open"), "#!/bin/sh\necho \"$1\" >> " + opened + "\n");
+			Process.Start("chmod", "+x " + Path.Combine(folder, "xdg-open")).WaitForExit();
+			string path = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", folder + ":" + path);
+			try
+			{
+				using (Window window = new Window())
+				{
+					window.Form.comboBox_1.SelectedIndex = 0;
+					window.Get<Button>("infoButton").PerformClick();
+					window.Form.samsungUsbDrivercomToolStripMenuItem.PerformClick();
+					window.WaitFor(() => File.Exists(opened) && File.ReadAllLines(opened).Length == 2);
+					Assert.Equal(new[] { "https://updato.com/firmware-archive-select-model/?exact=1&q=SM-G950F", "https://device-drivers.example/" }, File.ReadAllLines(opened));
+					window.Form.comboBox_1.Text = "";
+					window.Get<Button>("oldFirmwareButton").PerformClick();
+					Assert.Contains("Please Select Model First", window.Log);
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("PATH", path);
+				Directory.Delete(folder, true);
+			}
+		}
+
+		[Fact]
+		public void AboutOpensItsDialogAndExitRemovesListsAndCloses()
+		{
+			SaveSettings("", "");
+			using (Window window = new Window())
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				Form about = null;
+				timer.Tick += delegate
+				{
+					about = Application.OpenForms.OfType<SamFirm_advanced.SamFirm.About>().FirstOrDefault() ?? about;
+					about?.Close();
+				};
+				timer.Start();
+				window.Get<ToolStripMenuItem>("aboutToolStripMenuItem").PerformClick();
+				Assert.IsType<SamFirm_advanced.SamFirm.About>(about);
+				window.Form.exitToolStripMenuItem1.PerformClick();
+				window.WaitFor(() => !window.Form.Visible);
+				Assert.False(File.Exists(Path.Combine(Application.StartupPath, "DLL", "models.ini")));
+			}
+		}
+	}
+}
