@@ -1833,6 +1833,11 @@ namespace ns0
 			catch (Exception ex)
 			{
 				Class5.smethod_4("Error Download_button_Click() -> " + ex);
+				// A failed transfer ends the worker as a pause does: the stop flag is cleared and
+				// the controls and the resume caption come back.
+				method_4(false);
+				SetControlsEnabled(true);
+				button_4.Invoke(new Action(ShowResumeButton));
 			}
 		}
 

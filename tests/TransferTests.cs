@@ -68,7 +68,7 @@ namespace SamFirm.Tests
 		}
 
 		[Fact]
-		public void ServerStoppedDuringTheTransferIsReconnectedToAndTheFileCompletes()
+		public void ServerStoppedDuringTheTransferIsReconnectedToAndAServerDownAtTheStartGivesTheControlsBack()
 		{
 			using (StandIn standIn = new StandIn(100000))
 			using (Window window = CheckedWindow(false, false))
@@ -81,6 +81,11 @@ namespace SamFirm.Tests
 				standIn.Start();
 				window.WaitFor(() => window.Log.Contains("CRC matched."));
 				Assert.Equal(standIn.Encrypted(0), File.ReadAllBytes(file));
+				window.WaitFor(() => window.Form.button_4.Text == "继续下载");
+				standIn.Stop();
+				int logged = window.Log.Length;
+				window.Download(file);
+				window.WaitFor(() => window.Log.Substring(logged).Contains("Error Download_button_Click()") && window.Form.button_3.Enabled && window.Form.button_4.Text == "继续下载");
 			}
 		}
 
