@@ -32,7 +32,8 @@ namespace SamFirm
 				aes.Mode = CipherMode.ECB;
 				aes.Padding = PaddingMode.PKCS7;
 				using (FileStream source = File.OpenRead(input))
-				using (CryptoStream target = new CryptoStream(File.Create(output), aes.CreateDecryptor(), CryptoStreamMode.Write))
+				using (FileStream file = File.Create(output))
+				using (CryptoStream target = new CryptoStream(file, aes.CreateDecryptor(), CryptoStreamMode.Write))
 				{
 					byte[] buffer = new byte[1048576];
 					int read;

@@ -1865,28 +1865,38 @@ namespace ns0
 		{
 			SetControlsEnabled(false);
 			Class5.smethod_4("\n正在解密固件……");
-			// The file suffix decides which key setup runs before smethod_2. Any other suffix goes
-			// straight to smethod_2 without key setup.
-			if (string_1.EndsWith(".enc2"))
+			try
 			{
-				Class1.smethod_4(firmwareInfo.string_9, firmwareInfo.string_0, firmwareInfo.string_2);
+				// The file suffix decides which key setup runs before smethod_2. Any other suffix goes
+				// straight to smethod_2 without key setup.
+				if (string_1.EndsWith(".enc2"))
+				{
+					Class1.smethod_4(firmwareInfo.string_9, firmwareInfo.string_0, firmwareInfo.string_2);
+				}
+				else if (string_1.EndsWith(".enc4"))
+				{
+					// For ".enc4", int_0 equal to 1 selects string_10; every other value selects
+					// string_11.
+					if (firmwareInfo.int_0 == 1)
+					{
+						Class1.smethod_3(firmwareInfo.string_2, firmwareInfo.string_10);
+					}
+					else
+					{
+						Class1.smethod_3(firmwareInfo.string_2, firmwareInfo.string_11);
+					}
+				}
+				// The output goes in the same folder, minus the last extension. For example,
+				// "C:\fw\a.tar.md5.enc4" becomes "C:\fw\a.tar.md5".
+				Class1.smethod_2(string_1, Path.Combine(Path.GetDirectoryName(string_1), Path.GetFileNameWithoutExtension(string_1)));
 			}
-			else if (string_1.EndsWith(".enc4"))
+			catch (Exception ex)
 			{
-				// For ".enc4", int_0 equal to 1 selects string_10; every other value selects
-				// string_11.
-				if (firmwareInfo.int_0 == 1)
-				{
-					Class1.smethod_3(firmwareInfo.string_2, firmwareInfo.string_10);
-				}
-				else
-				{
-					Class1.smethod_3(firmwareInfo.string_2, firmwareInfo.string_11);
-				}
+				// A failed decrypt keeps the encrypted file and gives the controls back.
+				Class5.smethod_4("Error DecryptWorker() -> " + ex);
+				SetControlsEnabled(true);
+				return;
 			}
-			// The output goes in the same folder, minus the last extension. For example,
-			// "C:\fw\a.tar.md5.enc4" becomes "C:\fw\a.tar.md5".
-			Class1.smethod_2(string_1, Path.Combine(Path.GetDirectoryName(string_1), Path.GetFileNameWithoutExtension(string_1)));
 			Class5.smethod_4("解密完成");
 			SetControlsEnabled(true);
 			// The encrypted source is deleted after decrypting. Only IOException is caught here.

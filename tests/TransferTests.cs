@@ -106,13 +106,18 @@ namespace SamFirm.Tests
 		}
 
 		[Fact]
-		public void Enc2FileIsDecryptedWithTheKeyOfTheLastLookup()
+		public void Enc2FileIsDecryptedWithTheKeyOfTheLastLookupAndAFailedDecryptKeepsIt()
 		{
 			using (StandIn standIn = new StandIn())
 			using (Window window = CheckedWindow(false, false))
 			{
 				byte[] plain = Encoding.ASCII.GetBytes("an .enc2 firmware file");
 				string file = standIn.SavePath(".enc2");
+				File.WriteAllBytes(file, plain);
+				window.Form.string_1 = file;
+				window.Call("decryptButton_Click", EventArgs.Empty);
+				window.WaitFor(() => window.Log.Contains("Error DecryptWorker()") && window.Form.button_3.Enabled);
+				Assert.True(File.Exists(file));
 				using (MD5 md5 = MD5.Create())
 				using (Aes aes = Aes.Create())
 				{
