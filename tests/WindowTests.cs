@@ -125,8 +125,9 @@ namespace SamFirm.Tests
 				{
 					window.Form.comboBox_1.SelectedIndex = 0;
 					window.Get<Button>("infoButton").PerformClick();
+					window.WaitFor(() => File.Exists(opened) && File.ReadAllLines(opened).Length == 1);
 					window.Form.samsungUsbDrivercomToolStripMenuItem.PerformClick();
-					window.WaitFor(() => File.Exists(opened) && File.ReadAllLines(opened).Length == 2);
+					window.WaitFor(() => File.ReadAllLines(opened).Length == 2);
 					Assert.Equal(new[] { "https://updato.com/firmware-archive-select-model/?exact=1&q=SM-G950F", "https://device-drivers.example/" }, File.ReadAllLines(opened));
 					window.Form.comboBox_1.Text = "";
 					window.Get<Button>("oldFirmwareButton").PerformClick();
