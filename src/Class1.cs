@@ -40,7 +40,7 @@ namespace SamFirm
 					while ((read = source.Read(buffer, 0, buffer.Length)) > 0)
 					{
 						target.Write(buffer, 0, read);
-						form.method_7((int)(source.Position * 100 / source.Length));
+						form.SetProgress((int)(source.Position * 100 / source.Length));
 					}
 				}
 			}

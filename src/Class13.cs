@@ -52,10 +52,10 @@ namespace SamFirm
 					}
 				}
 			}
-			if (!form.method_3() && new FileInfo(saveTo).Length < size)
+			if (!form.IsStopRequested() && new FileInfo(saveTo).Length < size)
 			{
 				Utility.ReconnectDownload = true;
-				form.method_4(true);
+				form.SetStopRequested(true);
 			}
 		}
 
@@ -66,21 +66,21 @@ namespace SamFirm
 			long speedStart = done;
 			Stopwatch watch = Stopwatch.StartNew();
 			int read;
-			while (!form.method_3() && (read = source.Read(buffer, 0, buffer.Length)) > 0)
+			while (!form.IsStopRequested() && (read = source.Read(buffer, 0, buffer.Length)) > 0)
 			{
 				file.Write(buffer, 0, read);
 				done += read;
 				if (done * 100 / size != percent)
 				{
 					percent = (int)(done * 100 / size);
-					form.method_7(percent);
+					form.SetProgress(percent);
 				}
 				if (watch.ElapsedMilliseconds >= 1000)
 				{
 					long speed = (done - speedStart) * 1000 / watch.ElapsedMilliseconds / 1024;
-					form.method_9().Invoke((MethodInvoker)delegate
+					form.GetSpeedLabel().Invoke((MethodInvoker)delegate
 					{
-						form.method_9().Text = speed + " KB/s";
+						form.GetSpeedLabel().Text = speed + " KB/s";
 					});
 					speedStart = done;
 					watch.Restart();

@@ -19,14 +19,14 @@ namespace SamFirm
 
 		public static void smethod_3()
 		{
-			File.WriteAllText(Path.Combine(Application.StartupPath, "SamFirm.log"), form.method_8().Text);
+			File.WriteAllText(Path.Combine(Application.StartupPath, "SamFirm.log"), form.GetLogTextBox().Text);
 		}
 
 		public static void smethod_4(string text)
 		{
-			form.method_8().Invoke((MethodInvoker)delegate
+			form.GetLogTextBox().Invoke((MethodInvoker)delegate
 			{
-				form.method_2(text + "\n");
+				form.AppendBlackText(text + "\n");
 			});
 		}
 	}

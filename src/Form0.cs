@@ -23,12 +23,12 @@ namespace ns0
 	internal sealed class Form0 : System.Windows.Forms.Form
 	{
 		/// <summary>
-		/// Marks a call to downloadButton_Click as an automatic reconnect (bool_0) rather than a
+		/// Marks a call to downloadButton_Click as an automatic reconnect (isReconnect) rather than a
 		/// user click.
 		/// </summary>
-		public sealed class EventArgs0 : EventArgs
+		public sealed class ReconnectEventArgs : EventArgs
 		{
-			internal bool bool_0 = false;
+			internal bool isReconnect = false;
 		}
 
 		/// <summary>
@@ -44,19 +44,19 @@ namespace ns0
 		private bool stopRequested = false;
 
 		/// <summary>
-		/// Region code sent to the lookup, set by method_5.
+		/// Region code sent to the lookup, set by SetRegion.
 		/// </summary>
-		internal string string_0;
+		internal string regionCode;
 
 		/// <summary>
 		/// Full path of the downloaded or chosen file; shared by download and decrypt.
 		/// </summary>
-		internal string string_1;
+		internal string filePath;
 
 		/// <summary>
 		/// Network availability captured at construction.
 		/// </summary>
-		internal bool bool_1;
+		internal bool networkAvailable;
 
 		private Button decryptButton;
 
@@ -92,37 +92,37 @@ namespace ns0
 
 		private ToolStripMenuItem samFirmToolcomToolStripMenuItem;
 
-		internal IContainer icontainer_0;
+		internal IContainer components;
 
-		internal Button button_3;
+		internal Button checkButton;
 
-		internal Button button_4;
+		internal Button downloadButton;
 
-		internal CheckBox checkBox_0;
+		internal CheckBox binaryNatureCheckBox;
 
-		internal CheckBox checkBox_1;
+		internal CheckBox autoDecryptCheckBox;
 
-		internal Label label_7;
+		internal Label modelLabel;
 
-		internal OpenFileDialog openFileDialog_0;
+		internal OpenFileDialog openFileDialog;
 
-		internal ProgressBar progressBar_0;
+		internal ProgressBar progressBar;
 
-		internal RichTextBox richTextBox_0;
+		internal RichTextBox logTextBox;
 
-		internal SaveFileDialog saveFileDialog_0;
+		internal SaveFileDialog saveFileDialog;
 
-		internal TextBox textBox_1;
+		internal TextBox versionTextBox;
 
-		internal ComboBox comboBox_0;
+		internal ComboBox regionComboBox;
 
-		internal ComboBox comboBox_1;
+		internal ComboBox modelComboBox;
 
 		internal ToolStripMenuItem fileToolStripMenuItem;
 
-		internal ToolStripMenuItem aboutToolStripMenuItem1;
+		internal ToolStripMenuItem moreToolStripMenuItem;
 
-		internal ToolStripMenuItem exitToolStripMenuItem1;
+		internal ToolStripMenuItem exitToolStripMenuItem;
 
 		internal ToolStripMenuItem samsungUsbDrivercomToolStripMenuItem;
 
@@ -135,10 +135,8 @@ namespace ns0
 		public Form0()
 		{
 			// Network availability is sampled once here and never refreshed.
-			bool networkAvailable = NetworkInterface.GetIsNetworkAvailable();
-			bool_1 = networkAvailable;
-			IContainer iContainer = null;
-			icontainer_0 = iContainer;
+			networkAvailable = NetworkInterface.GetIsNetworkAvailable();
+			components = null;
 			InitializeComponent();
 		}
 
@@ -146,53 +144,53 @@ namespace ns0
 		/// Appends without a newline. Selecting an empty range at the end limits the colour to the
 		/// new text. Failures such as a disposed control are swallowed so logging never throws.
 		/// </summary>
-		public void method_0(string string_2)
+		public void AppendRedText(string text)
 		{
 			try
 			{
-				richTextBox_0.Select(richTextBox_0.TextLength, 0);
-				richTextBox_0.SelectionColor = Color.Red;
-				richTextBox_0.AppendText(string_2);
+				logTextBox.Select(logTextBox.TextLength, 0);
+				logTextBox.SelectionColor = Color.Red;
+				logTextBox.AppendText(text);
 			}
 			catch
 			{
 			}
 		}
 
-		public void method_1(string string_2)
+		public void AppendBlueText(string text)
 		{
 			try
 			{
-				richTextBox_0.Select(richTextBox_0.TextLength, 0);
-				richTextBox_0.SelectionColor = Color.Blue;
-				richTextBox_0.AppendText(string_2);
+				logTextBox.Select(logTextBox.TextLength, 0);
+				logTextBox.SelectionColor = Color.Blue;
+				logTextBox.AppendText(text);
 			}
 			catch
 			{
 			}
 		}
 
-		public void method_2(string string_2)
+		public void AppendBlackText(string text)
 		{
 			try
 			{
-				richTextBox_0.Select(richTextBox_0.TextLength, 0);
-				richTextBox_0.SelectionColor = Color.Black;
-				richTextBox_0.AppendText(string_2);
+				logTextBox.Select(logTextBox.TextLength, 0);
+				logTextBox.SelectionColor = Color.Black;
+				logTextBox.AppendText(text);
 			}
 			catch
 			{
 			}
 		}
 
-		public bool method_3()
+		public bool IsStopRequested()
 		{
 			return stopRequested;
 		}
 
-		public void method_4(bool bool_2)
+		public void SetStopRequested(bool stop)
 		{
-			stopRequested = bool_2;
+			stopRequested = stop;
 		}
 
 		private void Form0_Load(object sender, EventArgs e)
@@ -204,41 +202,41 @@ namespace ns0
 			// still work. Both files are deleted on close and on Exit.
 			try
 			{
-				comboBox_1.Items.Clear();
-				comboBox_1.Items.AddRange(File.ReadAllLines(Application.StartupPath + "\\DLL\\models.ini"));
-				comboBox_0.Items.Clear();
-				comboBox_0.Items.AddRange(File.ReadAllLines(Application.StartupPath + "\\DLL\\region.ini"));
+				modelComboBox.Items.Clear();
+				modelComboBox.Items.AddRange(File.ReadAllLines(Application.StartupPath + "\\DLL\\models.ini"));
+				regionComboBox.Items.Clear();
+				regionComboBox.Items.AddRange(File.ReadAllLines(Application.StartupPath + "\\DLL\\region.ini"));
 			}
 			catch
 			{
 			}
-			comboBox_1.Text = Class11.smethod_1("Model");
-			comboBox_0.Text = Class11.smethod_1("Region");
+			modelComboBox.Text = Class11.smethod_1("Model");
+			regionComboBox.Text = Class11.smethod_1("Region");
 			// bool.Parse accepts only "True"/"False" (any case) and throws on anything else,
 			// including an empty setting. FormClosing writes these values with bool.ToString.
-			checkBox_0.Checked = bool.Parse(Class11.smethod_1("BinaryNature"));
-			checkBox_1.Checked = bool.Parse(Class11.smethod_1("AutoDecrypt"));
+			binaryNatureCheckBox.Checked = bool.Parse(Class11.smethod_1("BinaryNature"));
+			autoDecryptCheckBox.Checked = bool.Parse(Class11.smethod_1("AutoDecrypt"));
 			// The help text, the certificate callback and the disabled buttons apply only when
 			// both saved values are non-empty. Otherwise the placeholder texts are set, and
 			// checkButton_Click compares against them literally.
-			if (!string.IsNullOrEmpty(comboBox_1.Text) && !string.IsNullOrEmpty(comboBox_0.Text))
+			if (!string.IsNullOrEmpty(modelComboBox.Text) && !string.IsNullOrEmpty(regionComboBox.Text))
 			{
 				FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
 				Class5.smethod_4("SamFirm v" + versionInfo.FileVersion + " 汉化 By 100200300");
 				Class5.smethod_4("使用说明：");
 				Class5.smethod_4("1、选择需要下载的手机型号。");
 				Class5.smethod_4("2、选择地区代码，如国行手机就填写CHC。");
-				method_1("提示：");
-				method_2("点击 (!) 按钮可获取更多信息。\n");
+				AppendBlueText("提示：");
+				AppendBlackText("点击 (!) 按钮可获取更多信息。\n");
 				Class5.smethod_4("3、勾选下载五件套可完整下载固件，包括pit分区表。");
 				Class5.smethod_4("4、可点击检查更新。");
 				Class5.smethod_4("5、点击下载即可。");
 				Class5.smethod_4("或者点击下载旧版固件获取早期的版本。");
-				method_1("如果下拉列表没有你的机型，请手动输入信息。");
+				AppendBlueText("如果下拉列表没有你的机型，请手动输入信息。");
 				// Process-wide: an HTTPS certificate is accepted only when the chain and name
 				// checks report no error. It is set only in this branch.
 				ServicePointManager.ServerCertificateValidationCallback = (object certificateSender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
-				button_4.Enabled = false;
+				downloadButton.Enabled = false;
 				decryptButton.Enabled = false;
 				oldFirmwareButton.Enabled = false;
 				infoButton.Enabled = false;
@@ -247,20 +245,20 @@ namespace ns0
 			{
 				// These exact strings are the "nothing chosen" markers tested in
 				// checkButton_Click.
-				comboBox_1.Text = "Select Model";
-				comboBox_0.Text = "Select Region";
+				modelComboBox.Text = "Select Model";
+				regionComboBox.Text = "Select Region";
 			}
 		}
 
 		private void Form0_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			Class11.smethod_2("Model", comboBox_1.Text);
-			Class11.smethod_2("Region", comboBox_0.Text);
-			Class11.smethod_2("BinaryNature", checkBox_0.Checked.ToString());
-			Class11.smethod_2("AutoDecrypt", checkBox_1.Checked.ToString());
+			Class11.smethod_2("Model", modelComboBox.Text);
+			Class11.smethod_2("Region", regionComboBox.Text);
+			Class11.smethod_2("BinaryNature", binaryNatureCheckBox.Checked.ToString());
+			Class11.smethod_2("AutoDecrypt", autoDecryptCheckBox.Checked.ToString());
 			// Sets the stop flag so a running download takes the pause path once its transfer call
 			// returns.
-			method_4(true);
+			SetStopRequested(true);
 			Class3.smethod_0();
 			Class5.smethod_3();
 			try
@@ -279,809 +277,809 @@ namespace ns0
 			}
 		}
 
-		public void method_5(string string_2)
+		public void SetRegion(string region)
 		{
-			comboBox_0.Text = string_2;
+			regionComboBox.Text = region;
 			// Maps a list entry to its three-letter region code. Text that matches no entry is
 			// passed through unchanged, so a typed code works as is. Both "Nordic countries (NEE)"
 			// and "Open Austria (NEE)" give NEE. Equals is case-sensitive, so entries must match
 			// exactly.
-			if (comboBox_0.Text.Equals("Afghanistan (AFG)"))
+			if (regionComboBox.Text.Equals("Afghanistan (AFG)"))
 			{
-				string_0 = "AFG";
+				regionCode = "AFG";
 			}
-			else if (comboBox_0.Text.Equals("Algeria (TMC)"))
+			else if (regionComboBox.Text.Equals("Algeria (TMC)"))
 			{
-				string_0 = "TMC";
+				regionCode = "TMC";
 			}
-			else if (comboBox_0.Text.Equals("Argentina (ARO)"))
+			else if (regionComboBox.Text.Equals("Argentina (ARO)"))
 			{
-				string_0 = "ARO";
+				regionCode = "ARO";
 			}
-			else if (comboBox_0.Text.Equals("Argentina (ANC)"))
+			else if (regionComboBox.Text.Equals("Argentina (ANC)"))
 			{
-				string_0 = "ANC";
+				regionCode = "ANC";
 			}
-			else if (comboBox_0.Text.Equals("Argentina (CTI)"))
+			else if (regionComboBox.Text.Equals("Argentina (CTI)"))
 			{
-				string_0 = "CTI";
+				regionCode = "CTI";
 			}
-			else if (comboBox_0.Text.Equals("Argentina (UFN)"))
+			else if (regionComboBox.Text.Equals("Argentina (UFN)"))
 			{
-				string_0 = "UFN";
+				regionCode = "UFN";
 			}
-			else if (comboBox_0.Text.Equals("Argentina (PSN)"))
+			else if (regionComboBox.Text.Equals("Argentina (PSN)"))
 			{
-				string_0 = "PSN";
+				regionCode = "PSN";
 			}
-			else if (comboBox_0.Text.Equals("Australia (XSA)"))
+			else if (regionComboBox.Text.Equals("Australia (XSA)"))
 			{
-				string_0 = "XSA";
+				regionCode = "XSA";
 			}
-			else if (comboBox_0.Text.Equals("Australia (OPS)"))
+			else if (regionComboBox.Text.Equals("Australia (OPS)"))
 			{
-				string_0 = "OPS";
+				regionCode = "OPS";
 			}
-			else if (comboBox_0.Text.Equals("Australia (TEL)"))
+			else if (regionComboBox.Text.Equals("Australia (TEL)"))
 			{
-				string_0 = "TEL";
+				regionCode = "TEL";
 			}
-			else if (comboBox_0.Text.Equals("Australia (VAU)"))
+			else if (regionComboBox.Text.Equals("Australia (VAU)"))
 			{
-				string_0 = "VAU";
+				regionCode = "VAU";
 			}
-			else if (comboBox_0.Text.Equals("Austria (TTR)"))
+			else if (regionComboBox.Text.Equals("Austria (TTR)"))
 			{
-				string_0 = "TTR";
+				regionCode = "TTR";
 			}
-			else if (comboBox_0.Text.Equals("Austria (DRE)"))
+			else if (regionComboBox.Text.Equals("Austria (DRE)"))
 			{
-				string_0 = "DRE";
+				regionCode = "DRE";
 			}
-			else if (comboBox_0.Text.Equals("Austria (MOB)"))
+			else if (regionComboBox.Text.Equals("Austria (MOB)"))
 			{
-				string_0 = "MOB";
+				regionCode = "MOB";
 			}
-			else if (comboBox_0.Text.Equals("Austria (MAX)"))
+			else if (regionComboBox.Text.Equals("Austria (MAX)"))
 			{
-				string_0 = "MAX";
+				regionCode = "MAX";
 			}
-			else if (comboBox_0.Text.Equals("Austria (TRG)"))
+			else if (regionComboBox.Text.Equals("Austria (TRG)"))
 			{
-				string_0 = "TRG";
+				regionCode = "TRG";
 			}
-			else if (comboBox_0.Text.Equals("Baltic (SEB)"))
+			else if (regionComboBox.Text.Equals("Baltic (SEB)"))
 			{
-				string_0 = "SEB";
+				regionCode = "SEB";
 			}
-			else if (comboBox_0.Text.Equals("Belgium (PRO)"))
+			else if (regionComboBox.Text.Equals("Belgium (PRO)"))
 			{
-				string_0 = "PRO";
+				regionCode = "PRO";
 			}
-			else if (comboBox_0.Text.Equals("Bolivia (BVO)"))
+			else if (regionComboBox.Text.Equals("Bolivia (BVO)"))
 			{
-				string_0 = "BVO";
+				regionCode = "BVO";
 			}
-			else if (comboBox_0.Text.Equals("Bosnia and Herzegovina (TEB)"))
+			else if (regionComboBox.Text.Equals("Bosnia and Herzegovina (TEB)"))
 			{
-				string_0 = "TEB";
+				regionCode = "TEB";
 			}
-			else if (comboBox_0.Text.Equals("Bosnia and Herzegovina (BHT)"))
+			else if (regionComboBox.Text.Equals("Bosnia and Herzegovina (BHT)"))
 			{
-				string_0 = "BHT";
+				regionCode = "BHT";
 			}
-			else if (comboBox_0.Text.Equals("Brazil (ZTO)"))
+			else if (regionComboBox.Text.Equals("Brazil (ZTO)"))
 			{
-				string_0 = "ZTO";
+				regionCode = "ZTO";
 			}
-			else if (comboBox_0.Text.Equals("Brazil (ZTA)"))
+			else if (regionComboBox.Text.Equals("Brazil (ZTA)"))
 			{
-				string_0 = "ZTA";
+				regionCode = "ZTA";
 			}
-			else if (comboBox_0.Text.Equals("Brazil (ZTR)"))
+			else if (regionComboBox.Text.Equals("Brazil (ZTR)"))
 			{
-				string_0 = "ZTR";
+				regionCode = "ZTR";
 			}
-			else if (comboBox_0.Text.Equals("Brazil (ZTM)"))
+			else if (regionComboBox.Text.Equals("Brazil (ZTM)"))
 			{
-				string_0 = "ZTM";
+				regionCode = "ZTM";
 			}
-			else if (comboBox_0.Text.Equals("Brazil (ZVV)"))
+			else if (regionComboBox.Text.Equals("Brazil (ZVV)"))
 			{
-				string_0 = "ZVV";
+				regionCode = "ZVV";
 			}
-			else if (comboBox_0.Text.Equals("Bulgaria (GBL)"))
+			else if (regionComboBox.Text.Equals("Bulgaria (GBL)"))
 			{
-				string_0 = "GBL";
+				regionCode = "GBL";
 			}
-			else if (comboBox_0.Text.Equals("Bulgaria (BGL)"))
+			else if (regionComboBox.Text.Equals("Bulgaria (BGL)"))
 			{
-				string_0 = "BGL";
+				regionCode = "BGL";
 			}
-			else if (comboBox_0.Text.Equals("Bulgaria (MTL)"))
+			else if (regionComboBox.Text.Equals("Bulgaria (MTL)"))
 			{
-				string_0 = "MTL";
+				regionCode = "MTL";
 			}
-			else if (comboBox_0.Text.Equals("Bulgaria (VVT)"))
+			else if (regionComboBox.Text.Equals("Bulgaria (VVT)"))
 			{
-				string_0 = "VVT";
+				regionCode = "VVT";
 			}
-			else if (comboBox_0.Text.Equals("Chile (CRC)"))
+			else if (regionComboBox.Text.Equals("Chile (CRC)"))
 			{
-				string_0 = "CRC";
+				regionCode = "CRC";
 			}
-			else if (comboBox_0.Text.Equals("Chile (CHO)"))
+			else if (regionComboBox.Text.Equals("Chile (CHO)"))
 			{
-				string_0 = "CHO";
+				regionCode = "CHO";
 			}
-			else if (comboBox_0.Text.Equals("Chile (CHL)"))
+			else if (regionComboBox.Text.Equals("Chile (CHL)"))
 			{
-				string_0 = "CHL";
+				regionCode = "CHL";
 			}
-			else if (comboBox_0.Text.Equals("Chile (CHE)"))
+			else if (regionComboBox.Text.Equals("Chile (CHE)"))
 			{
-				string_0 = "CHE";
+				regionCode = "CHE";
 			}
-			else if (comboBox_0.Text.Equals("Chile (CHX)"))
+			else if (regionComboBox.Text.Equals("Chile (CHX)"))
 			{
-				string_0 = "CHX";
+				regionCode = "CHX";
 			}
-			else if (comboBox_0.Text.Equals("Chile (CHT)"))
+			else if (regionComboBox.Text.Equals("Chile (CHT)"))
 			{
-				string_0 = "CHT";
+				regionCode = "CHT";
 			}
-			else if (comboBox_0.Text.Equals("Chile (CHV)"))
+			else if (regionComboBox.Text.Equals("Chile (CHV)"))
 			{
-				string_0 = "CHV";
+				regionCode = "CHV";
 			}
-			else if (comboBox_0.Text.Equals("China (CMC)"))
+			else if (regionComboBox.Text.Equals("China (CMC)"))
 			{
-				string_0 = "CMC";
+				regionCode = "CMC";
 			}
-			else if (comboBox_0.Text.Equals("China (CHM)"))
+			else if (regionComboBox.Text.Equals("China (CHM)"))
 			{
-				string_0 = "CHM";
+				regionCode = "CHM";
 			}
-			else if (comboBox_0.Text.Equals("China (INT)"))
+			else if (regionComboBox.Text.Equals("China (INT)"))
 			{
-				string_0 = "INT";
+				regionCode = "INT";
 			}
-			else if (comboBox_0.Text.Equals("China (CUH)"))
+			else if (regionComboBox.Text.Equals("China (CUH)"))
 			{
-				string_0 = "CUH";
+				regionCode = "CUH";
 			}
-			else if (comboBox_0.Text.Equals("Colombia (COO)"))
+			else if (regionComboBox.Text.Equals("Colombia (COO)"))
 			{
-				string_0 = "COO";
+				regionCode = "COO";
 			}
-			else if (comboBox_0.Text.Equals("Colombia (COM)"))
+			else if (regionComboBox.Text.Equals("Colombia (COM)"))
 			{
-				string_0 = "COM";
+				regionCode = "COM";
 			}
-			else if (comboBox_0.Text.Equals("Colombia (COE)"))
+			else if (regionComboBox.Text.Equals("Colombia (COE)"))
 			{
-				string_0 = "COE";
+				regionCode = "COE";
 			}
-			else if (comboBox_0.Text.Equals("Colombia (COB)"))
+			else if (regionComboBox.Text.Equals("Colombia (COB)"))
 			{
-				string_0 = "COB";
+				regionCode = "COB";
 			}
-			else if (comboBox_0.Text.Equals("Costa Rica (ICE)"))
+			else if (regionComboBox.Text.Equals("Costa Rica (ICE)"))
 			{
-				string_0 = "ICE";
+				regionCode = "ICE";
 			}
-			else if (comboBox_0.Text.Equals("Croatia (DHR)"))
+			else if (regionComboBox.Text.Equals("Croatia (DHR)"))
 			{
-				string_0 = "DHR";
+				regionCode = "DHR";
 			}
-			else if (comboBox_0.Text.Equals("Croatia (CRO)"))
+			else if (regionComboBox.Text.Equals("Croatia (CRO)"))
 			{
-				string_0 = "CRO";
+				regionCode = "CRO";
 			}
-			else if (comboBox_0.Text.Equals("Croatia (TWO)"))
+			else if (regionComboBox.Text.Equals("Croatia (TWO)"))
 			{
-				string_0 = "TWO";
+				regionCode = "TWO";
 			}
-			else if (comboBox_0.Text.Equals("Croatia (VIP)"))
+			else if (regionComboBox.Text.Equals("Croatia (VIP)"))
 			{
-				string_0 = "VIP";
+				regionCode = "VIP";
 			}
-			else if (comboBox_0.Text.Equals("Cyprus (CYV)"))
+			else if (regionComboBox.Text.Equals("Cyprus (CYV)"))
 			{
-				string_0 = "CYV";
+				regionCode = "CYV";
 			}
-			else if (comboBox_0.Text.Equals("Czech Republic (ETL)"))
+			else if (regionComboBox.Text.Equals("Czech Republic (ETL)"))
 			{
-				string_0 = "ETL";
+				regionCode = "ETL";
 			}
-			else if (comboBox_0.Text.Equals("Czech Republic (O2C)"))
+			else if (regionComboBox.Text.Equals("Czech Republic (O2C)"))
 			{
-				string_0 = "O2C";
+				regionCode = "O2C";
 			}
-			else if (comboBox_0.Text.Equals("Czech Republic (TMZ)"))
+			else if (regionComboBox.Text.Equals("Czech Republic (TMZ)"))
 			{
-				string_0 = "TMZ";
+				regionCode = "TMZ";
 			}
-			else if (comboBox_0.Text.Equals("Czech Republic (VDC)"))
+			else if (regionComboBox.Text.Equals("Czech Republic (VDC)"))
 			{
-				string_0 = "VDC";
+				regionCode = "VDC";
 			}
-			else if (comboBox_0.Text.Equals("Dominican Republic (CDR)"))
+			else if (regionComboBox.Text.Equals("Dominican Republic (CDR)"))
 			{
-				string_0 = "CDR";
+				regionCode = "CDR";
 			}
-			else if (comboBox_0.Text.Equals("Dominican Republic (DOR)"))
+			else if (regionComboBox.Text.Equals("Dominican Republic (DOR)"))
 			{
-				string_0 = "DOR";
+				regionCode = "DOR";
 			}
-			else if (comboBox_0.Text.Equals("Ecuador (ECO)"))
+			else if (regionComboBox.Text.Equals("Ecuador (ECO)"))
 			{
-				string_0 = "ECO";
+				regionCode = "ECO";
 			}
-			else if (comboBox_0.Text.Equals("Ecuador (EBE)"))
+			else if (regionComboBox.Text.Equals("Ecuador (EBE)"))
 			{
-				string_0 = "EBE";
+				regionCode = "EBE";
 			}
-			else if (comboBox_0.Text.Equals("Ecuador (ALE)"))
+			else if (regionComboBox.Text.Equals("Ecuador (ALE)"))
 			{
-				string_0 = "ALE";
+				regionCode = "ALE";
 			}
-			else if (comboBox_0.Text.Equals("Egypt (EGY)"))
+			else if (regionComboBox.Text.Equals("Egypt (EGY)"))
 			{
-				string_0 = "EGY";
+				regionCode = "EGY";
 			}
-			else if (comboBox_0.Text.Equals("Fiji (VFJ)"))
+			else if (regionComboBox.Text.Equals("Fiji (VFJ)"))
 			{
-				string_0 = "VFJ";
+				regionCode = "VFJ";
 			}
-			else if (comboBox_0.Text.Equals("France (XEF)"))
+			else if (regionComboBox.Text.Equals("France (XEF)"))
 			{
-				string_0 = "XEF";
+				regionCode = "XEF";
 			}
-			else if (comboBox_0.Text.Equals("France (BOG)"))
+			else if (regionComboBox.Text.Equals("France (BOG)"))
 			{
-				string_0 = "BOG";
+				regionCode = "BOG";
 			}
-			else if (comboBox_0.Text.Equals("France (FTM)"))
+			else if (regionComboBox.Text.Equals("France (FTM)"))
 			{
-				string_0 = "FTM";
+				regionCode = "FTM";
 			}
-			else if (comboBox_0.Text.Equals("France (SFR)"))
+			else if (regionComboBox.Text.Equals("France (SFR)"))
 			{
-				string_0 = "SFR";
+				regionCode = "SFR";
 			}
-			else if (comboBox_0.Text.Equals("Germany (DBT)"))
+			else if (regionComboBox.Text.Equals("Germany (DBT)"))
 			{
-				string_0 = "DBT";
+				regionCode = "DBT";
 			}
-			else if (comboBox_0.Text.Equals("Germany (XEG)"))
+			else if (regionComboBox.Text.Equals("Germany (XEG)"))
 			{
-				string_0 = "XEG";
+				regionCode = "XEG";
 			}
-			else if (comboBox_0.Text.Equals("Germany (DDE)"))
+			else if (regionComboBox.Text.Equals("Germany (DDE)"))
 			{
-				string_0 = "DDE";
+				regionCode = "DDE";
 			}
-			else if (comboBox_0.Text.Equals("Germany (VIA)"))
+			else if (regionComboBox.Text.Equals("Germany (VIA)"))
 			{
-				string_0 = "VIA";
+				regionCode = "VIA";
 			}
-			else if (comboBox_0.Text.Equals("Germany (DTM)"))
+			else if (regionComboBox.Text.Equals("Germany (DTM)"))
 			{
-				string_0 = "DTM";
+				regionCode = "DTM";
 			}
-			else if (comboBox_0.Text.Equals("Germany (VD2)"))
+			else if (regionComboBox.Text.Equals("Germany (VD2)"))
 			{
-				string_0 = "VD2";
+				regionCode = "VD2";
 			}
-			else if (comboBox_0.Text.Equals("Greece (EUR)"))
+			else if (regionComboBox.Text.Equals("Greece (EUR)"))
 			{
-				string_0 = "EUR";
+				regionCode = "EUR";
 			}
-			else if (comboBox_0.Text.Equals("Greece (COS)"))
+			else if (regionComboBox.Text.Equals("Greece (COS)"))
 			{
-				string_0 = "COS";
+				regionCode = "COS";
 			}
-			else if (comboBox_0.Text.Equals("Greece (VGR)"))
+			else if (regionComboBox.Text.Equals("Greece (VGR)"))
 			{
-				string_0 = "VGR";
+				regionCode = "VGR";
 			}
-			else if (comboBox_0.Text.Equals("Guatemala (PGU)"))
+			else if (regionComboBox.Text.Equals("Guatemala (PGU)"))
 			{
-				string_0 = "PGU";
+				regionCode = "PGU";
 			}
-			else if (comboBox_0.Text.Equals("Guatemala (TGU)"))
+			else if (regionComboBox.Text.Equals("Guatemala (TGU)"))
 			{
-				string_0 = "TGU";
+				regionCode = "TGU";
 			}
-			else if (comboBox_0.Text.Equals("Guatemala (CGU)"))
+			else if (regionComboBox.Text.Equals("Guatemala (CGU)"))
 			{
-				string_0 = "CGU";
+				regionCode = "CGU";
 			}
-			else if (comboBox_0.Text.Equals("Hungary (XEH)"))
+			else if (regionComboBox.Text.Equals("Hungary (XEH)"))
 			{
-				string_0 = "XEH";
+				regionCode = "XEH";
 			}
-			else if (comboBox_0.Text.Equals("Hungary (TMH)"))
+			else if (regionComboBox.Text.Equals("Hungary (TMH)"))
 			{
-				string_0 = "TMH";
+				regionCode = "TMH";
 			}
-			else if (comboBox_0.Text.Equals("Hungary (PAN)"))
+			else if (regionComboBox.Text.Equals("Hungary (PAN)"))
 			{
-				string_0 = "PAN";
+				regionCode = "PAN";
 			}
-			else if (comboBox_0.Text.Equals("Hungary (VDH)"))
+			else if (regionComboBox.Text.Equals("Hungary (VDH)"))
 			{
-				string_0 = "VDH";
+				regionCode = "VDH";
 			}
-			else if (comboBox_0.Text.Equals("Iran (THR)"))
+			else if (regionComboBox.Text.Equals("Iran (THR)"))
 			{
-				string_0 = "THR";
+				regionCode = "THR";
 			}
-			else if (comboBox_0.Text.Equals("Iraq (MID)"))
+			else if (regionComboBox.Text.Equals("Iraq (MID)"))
 			{
-				string_0 = "MID";
+				regionCode = "MID";
 			}
-			else if (comboBox_0.Text.Equals("Ireland (TSI)"))
+			else if (regionComboBox.Text.Equals("Ireland (TSI)"))
 			{
-				string_0 = "TSI";
+				regionCode = "TSI";
 			}
-			else if (comboBox_0.Text.Equals("Ireland (MET)"))
+			else if (regionComboBox.Text.Equals("Ireland (MET)"))
 			{
-				string_0 = "MET";
+				regionCode = "MET";
 			}
-			else if (comboBox_0.Text.Equals("Ireland (3IE)"))
+			else if (regionComboBox.Text.Equals("Ireland (3IE)"))
 			{
-				string_0 = "3IE";
+				regionCode = "3IE";
 			}
-			else if (comboBox_0.Text.Equals("Ireland (VDI)"))
+			else if (regionComboBox.Text.Equals("Ireland (VDI)"))
 			{
-				string_0 = "VDI";
+				regionCode = "VDI";
 			}
-			else if (comboBox_0.Text.Equals("Israel (ILO)"))
+			else if (regionComboBox.Text.Equals("Israel (ILO)"))
 			{
-				string_0 = "ILO";
+				regionCode = "ILO";
 			}
-			else if (comboBox_0.Text.Equals("Israel (CEL)"))
+			else if (regionComboBox.Text.Equals("Israel (CEL)"))
 			{
-				string_0 = "CEL";
+				regionCode = "CEL";
 			}
-			else if (comboBox_0.Text.Equals("Israel (PTR)"))
+			else if (regionComboBox.Text.Equals("Israel (PTR)"))
 			{
-				string_0 = "PTR";
+				regionCode = "PTR";
 			}
-			else if (comboBox_0.Text.Equals("Israel (PCL)"))
+			else if (regionComboBox.Text.Equals("Israel (PCL)"))
 			{
-				string_0 = "PCL";
+				regionCode = "PCL";
 			}
-			else if (comboBox_0.Text.Equals("Italy (ITV)"))
+			else if (regionComboBox.Text.Equals("Italy (ITV)"))
 			{
-				string_0 = "ITV";
+				regionCode = "ITV";
 			}
-			else if (comboBox_0.Text.Equals("Italy (HUI)"))
+			else if (regionComboBox.Text.Equals("Italy (HUI)"))
 			{
-				string_0 = "HUI";
+				regionCode = "HUI";
 			}
-			else if (comboBox_0.Text.Equals("Italy (TIM)"))
+			else if (regionComboBox.Text.Equals("Italy (TIM)"))
 			{
-				string_0 = "TIM";
+				regionCode = "TIM";
 			}
-			else if (comboBox_0.Text.Equals("Italy (OMN)"))
+			else if (regionComboBox.Text.Equals("Italy (OMN)"))
 			{
-				string_0 = "OMN";
+				regionCode = "OMN";
 			}
-			else if (comboBox_0.Text.Equals("Italy (WIN)"))
+			else if (regionComboBox.Text.Equals("Italy (WIN)"))
 			{
-				string_0 = "WIN";
+				regionCode = "WIN";
 			}
-			else if (comboBox_0.Text.Equals("India (INS)"))
+			else if (regionComboBox.Text.Equals("India (INS)"))
 			{
-				string_0 = "INS";
+				regionCode = "INS";
 			}
-			else if (comboBox_0.Text.Equals("India (IND)"))
+			else if (regionComboBox.Text.Equals("India (IND)"))
 			{
-				string_0 = "IND";
+				regionCode = "IND";
 			}
-			else if (comboBox_0.Text.Equals("India (HYA)"))
+			else if (regionComboBox.Text.Equals("India (HYA)"))
 			{
-				string_0 = "HYA";
+				regionCode = "HYA";
 			}
-			else if (comboBox_0.Text.Equals("Jamaica (CWW)"))
+			else if (regionComboBox.Text.Equals("Jamaica (CWW)"))
 			{
-				string_0 = "CWW";
+				regionCode = "CWW";
 			}
-			else if (comboBox_0.Text.Equals("Jamaica (JDI)"))
+			else if (regionComboBox.Text.Equals("Jamaica (JDI)"))
 			{
-				string_0 = "JDI";
+				regionCode = "JDI";
 			}
-			else if (comboBox_0.Text.Equals("Kenya (AFR)"))
+			else if (regionComboBox.Text.Equals("Kenya (AFR)"))
 			{
-				string_0 = "AFR";
+				regionCode = "AFR";
 			}
-			else if (comboBox_0.Text.Equals("Libya (BTC)"))
+			else if (regionComboBox.Text.Equals("Libya (BTC)"))
 			{
-				string_0 = "BTC";
+				regionCode = "BTC";
 			}
-			else if (comboBox_0.Text.Equals("Luxembourg (LUX)"))
+			else if (regionComboBox.Text.Equals("Luxembourg (LUX)"))
 			{
-				string_0 = "LUX";
+				regionCode = "LUX";
 			}
-			else if (comboBox_0.Text.Equals("Macedonia (MBM)"))
+			else if (regionComboBox.Text.Equals("Macedonia (MBM)"))
 			{
-				string_0 = "MBM";
+				regionCode = "MBM";
 			}
-			else if (comboBox_0.Text.Equals("Mauritius (MRU)"))
+			else if (regionComboBox.Text.Equals("Mauritius (MRU)"))
 			{
-				string_0 = "MRU";
+				regionCode = "MRU";
 			}
-			else if (comboBox_0.Text.Equals("Mexico (IUS)"))
+			else if (regionComboBox.Text.Equals("Mexico (IUS)"))
 			{
-				string_0 = "IUS";
+				regionCode = "IUS";
 			}
-			else if (comboBox_0.Text.Equals("Mexico (TMM)"))
+			else if (regionComboBox.Text.Equals("Mexico (TMM)"))
 			{
-				string_0 = "TMM";
+				regionCode = "TMM";
 			}
-			else if (comboBox_0.Text.Equals("Mexico (TCE)"))
+			else if (regionComboBox.Text.Equals("Mexico (TCE)"))
 			{
-				string_0 = "TCE";
+				regionCode = "TCE";
 			}
-			else if (comboBox_0.Text.Equals("Morocco (MAT)"))
+			else if (regionComboBox.Text.Equals("Morocco (MAT)"))
 			{
-				string_0 = "MAT";
+				regionCode = "MAT";
 			}
-			else if (comboBox_0.Text.Equals("Morocco (MWD)"))
+			else if (regionComboBox.Text.Equals("Morocco (MWD)"))
 			{
-				string_0 = "MWD";
+				regionCode = "MWD";
 			}
-			else if (comboBox_0.Text.Equals("Netherlands (PHN)"))
+			else if (regionComboBox.Text.Equals("Netherlands (PHN)"))
 			{
-				string_0 = "PHN";
+				regionCode = "PHN";
 			}
-			else if (comboBox_0.Text.Equals("Netherlands (MMO)"))
+			else if (regionComboBox.Text.Equals("Netherlands (MMO)"))
 			{
-				string_0 = "MMO";
+				regionCode = "MMO";
 			}
-			else if (comboBox_0.Text.Equals("Netherlands (DNL)"))
+			else if (regionComboBox.Text.Equals("Netherlands (DNL)"))
 			{
-				string_0 = "DNL";
+				regionCode = "DNL";
 			}
-			else if (comboBox_0.Text.Equals("Netherlands (TNL)"))
+			else if (regionComboBox.Text.Equals("Netherlands (TNL)"))
 			{
-				string_0 = "TNL";
+				regionCode = "TNL";
 			}
-			else if (comboBox_0.Text.Equals("Netherlands (VDF)"))
+			else if (regionComboBox.Text.Equals("Netherlands (VDF)"))
 			{
-				string_0 = "VDF";
+				regionCode = "VDF";
 			}
-			else if (comboBox_0.Text.Equals("New Zealand (NZC)"))
+			else if (regionComboBox.Text.Equals("New Zealand (NZC)"))
 			{
-				string_0 = "NZC";
+				regionCode = "NZC";
 			}
-			else if (comboBox_0.Text.Equals("New Zealand (TNZ)"))
+			else if (regionComboBox.Text.Equals("New Zealand (TNZ)"))
 			{
-				string_0 = "TNZ";
+				regionCode = "TNZ";
 			}
-			else if (comboBox_0.Text.Equals("New Zealand (VNZ)"))
+			else if (regionComboBox.Text.Equals("New Zealand (VNZ)"))
 			{
-				string_0 = "VNZ";
+				regionCode = "VNZ";
 			}
-			else if (comboBox_0.Text.Equals("Nordic countries (NEE)"))
+			else if (regionComboBox.Text.Equals("Nordic countries (NEE)"))
 			{
-				string_0 = "NEE";
+				regionCode = "NEE";
 			}
-			else if (comboBox_0.Text.Equals("Norway (TEN)"))
+			else if (regionComboBox.Text.Equals("Norway (TEN)"))
 			{
-				string_0 = "TEN";
+				regionCode = "TEN";
 			}
-			else if (comboBox_0.Text.Equals("Open Austria (NEE)"))
+			else if (regionComboBox.Text.Equals("Open Austria (NEE)"))
 			{
-				string_0 = "NEE";
+				regionCode = "NEE";
 			}
-			else if (comboBox_0.Text.Equals("Pakistan (PAK)"))
+			else if (regionComboBox.Text.Equals("Pakistan (PAK)"))
 			{
-				string_0 = "PAK";
+				regionCode = "PAK";
 			}
-			else if (comboBox_0.Text.Equals("Panama (TPA)"))
+			else if (regionComboBox.Text.Equals("Panama (TPA)"))
 			{
-				string_0 = "TPA";
+				regionCode = "TPA";
 			}
-			else if (comboBox_0.Text.Equals("Papua New Guinea (PNG)"))
+			else if (regionComboBox.Text.Equals("Papua New Guinea (PNG)"))
 			{
-				string_0 = "PNG";
+				regionCode = "PNG";
 			}
-			else if (comboBox_0.Text.Equals("Paraguay (CTP)"))
+			else if (regionComboBox.Text.Equals("Paraguay (CTP)"))
 			{
-				string_0 = "CTP";
+				regionCode = "CTP";
 			}
-			else if (comboBox_0.Text.Equals("Paraguay (PSP)"))
+			else if (regionComboBox.Text.Equals("Paraguay (PSP)"))
 			{
-				string_0 = "PSP";
+				regionCode = "PSP";
 			}
-			else if (comboBox_0.Text.Equals("Peru (PEO)"))
+			else if (regionComboBox.Text.Equals("Peru (PEO)"))
 			{
-				string_0 = "PEO";
+				regionCode = "PEO";
 			}
-			else if (comboBox_0.Text.Equals("Peru (PET)"))
+			else if (regionComboBox.Text.Equals("Peru (PET)"))
 			{
-				string_0 = "PET";
+				regionCode = "PET";
 			}
-			else if (comboBox_0.Text.Equals("Peru (PNT)"))
+			else if (regionComboBox.Text.Equals("Peru (PNT)"))
 			{
-				string_0 = "PNT";
+				regionCode = "PNT";
 			}
-			else if (comboBox_0.Text.Equals("Peru (SAM)"))
+			else if (regionComboBox.Text.Equals("Peru (SAM)"))
 			{
-				string_0 = "SAM";
+				regionCode = "SAM";
 			}
-			else if (comboBox_0.Text.Equals("Peru (PVT)"))
+			else if (regionComboBox.Text.Equals("Peru (PVT)"))
 			{
-				string_0 = "PVT";
+				regionCode = "PVT";
 			}
-			else if (comboBox_0.Text.Equals("Peru (XEO)"))
+			else if (regionComboBox.Text.Equals("Peru (XEO)"))
 			{
-				string_0 = "XEO";
+				regionCode = "XEO";
 			}
-			else if (comboBox_0.Text.Equals("Poland (IDE)"))
+			else if (regionComboBox.Text.Equals("Poland (IDE)"))
 			{
-				string_0 = "IDE";
+				regionCode = "IDE";
 			}
-			else if (comboBox_0.Text.Equals("Poland (OPV)"))
+			else if (regionComboBox.Text.Equals("Poland (OPV)"))
 			{
-				string_0 = "OPV";
+				regionCode = "OPV";
 			}
-			else if (comboBox_0.Text.Equals("Poland (DPL)"))
+			else if (regionComboBox.Text.Equals("Poland (DPL)"))
 			{
-				string_0 = "DPL";
+				regionCode = "DPL";
 			}
-			else if (comboBox_0.Text.Equals("Poland (PLS)"))
+			else if (regionComboBox.Text.Equals("Poland (PLS)"))
 			{
-				string_0 = "PLS";
+				regionCode = "PLS";
 			}
-			else if (comboBox_0.Text.Equals("Poland (PRT)"))
+			else if (regionComboBox.Text.Equals("Poland (PRT)"))
 			{
-				string_0 = "PRT";
+				regionCode = "PRT";
 			}
-			else if (comboBox_0.Text.Equals("Poland (TPL)"))
+			else if (regionComboBox.Text.Equals("Poland (TPL)"))
 			{
-				string_0 = "TPL";
+				regionCode = "TPL";
 			}
-			else if (comboBox_0.Text.Equals("Portugal (MEO)"))
+			else if (regionComboBox.Text.Equals("Portugal (MEO)"))
 			{
-				string_0 = "MEO";
+				regionCode = "MEO";
 			}
-			else if (comboBox_0.Text.Equals("Portugal (OPT)"))
+			else if (regionComboBox.Text.Equals("Portugal (OPT)"))
 			{
-				string_0 = "OPT";
+				regionCode = "OPT";
 			}
-			else if (comboBox_0.Text.Equals("Portugal (TPH)"))
+			else if (regionComboBox.Text.Equals("Portugal (TPH)"))
 			{
-				string_0 = "TPH";
+				regionCode = "TPH";
 			}
-			else if (comboBox_0.Text.Equals("Portugal (TCL)"))
+			else if (regionComboBox.Text.Equals("Portugal (TCL)"))
 			{
-				string_0 = "TCL";
+				regionCode = "TCL";
 			}
-			else if (comboBox_0.Text.Equals("Puerto Rico (PCT)"))
+			else if (regionComboBox.Text.Equals("Puerto Rico (PCT)"))
 			{
-				string_0 = "PCT";
+				regionCode = "PCT";
 			}
-			else if (comboBox_0.Text.Equals("Romania (ROM)"))
+			else if (regionComboBox.Text.Equals("Romania (ROM)"))
 			{
-				string_0 = "ROM";
+				regionCode = "ROM";
 			}
-			else if (comboBox_0.Text.Equals("Romania (COA)"))
+			else if (regionComboBox.Text.Equals("Romania (COA)"))
 			{
-				string_0 = "COA";
+				regionCode = "COA";
 			}
-			else if (comboBox_0.Text.Equals("Romania (ORO)"))
+			else if (regionComboBox.Text.Equals("Romania (ORO)"))
 			{
-				string_0 = "ORO";
+				regionCode = "ORO";
 			}
-			else if (comboBox_0.Text.Equals("Romania (CNX)"))
+			else if (regionComboBox.Text.Equals("Romania (CNX)"))
 			{
-				string_0 = "CNX";
+				regionCode = "CNX";
 			}
-			else if (comboBox_0.Text.Equals("Saudi Arabia (KSA)"))
+			else if (regionComboBox.Text.Equals("Saudi Arabia (KSA)"))
 			{
-				string_0 = "KSA";
+				regionCode = "KSA";
 			}
-			else if (comboBox_0.Text.Equals("Saudi Arabia (ACR)"))
+			else if (regionComboBox.Text.Equals("Saudi Arabia (ACR)"))
 			{
-				string_0 = "ACR";
+				regionCode = "ACR";
 			}
-			else if (comboBox_0.Text.Equals("Saudi Arabia (WTL)"))
+			else if (regionComboBox.Text.Equals("Saudi Arabia (WTL)"))
 			{
-				string_0 = "WTL";
+				regionCode = "WTL";
 			}
-			else if (comboBox_0.Text.Equals("Saudi Arabia (XFU)"))
+			else if (regionComboBox.Text.Equals("Saudi Arabia (XFU)"))
 			{
-				string_0 = "XFU";
+				regionCode = "XFU";
 			}
-			else if (comboBox_0.Text.Equals("Serbia (TOP)"))
+			else if (regionComboBox.Text.Equals("Serbia (TOP)"))
 			{
-				string_0 = "TOP";
+				regionCode = "TOP";
 			}
-			else if (comboBox_0.Text.Equals("Slovakia (ORX)"))
+			else if (regionComboBox.Text.Equals("Slovakia (ORX)"))
 			{
-				string_0 = "ORX";
+				regionCode = "ORX";
 			}
-			else if (comboBox_0.Text.Equals("Slovakia (SIO)"))
+			else if (regionComboBox.Text.Equals("Slovakia (SIO)"))
 			{
-				string_0 = "SIO";
+				regionCode = "SIO";
 			}
-			else if (comboBox_0.Text.Equals("Slovakia (MOT)"))
+			else if (regionComboBox.Text.Equals("Slovakia (MOT)"))
 			{
-				string_0 = "MOT";
+				regionCode = "MOT";
 			}
-			else if (comboBox_0.Text.Equals("Slovakia (SIM)"))
+			else if (regionComboBox.Text.Equals("Slovakia (SIM)"))
 			{
-				string_0 = "SIM";
+				regionCode = "SIM";
 			}
-			else if (comboBox_0.Text.Equals("South Africa (XFA)"))
+			else if (regionComboBox.Text.Equals("South Africa (XFA)"))
 			{
-				string_0 = "XFA";
+				regionCode = "XFA";
 			}
-			else if (comboBox_0.Text.Equals("South Africa (XFE)"))
+			else if (regionComboBox.Text.Equals("South Africa (XFE)"))
 			{
-				string_0 = "XFE";
+				regionCode = "XFE";
 			}
-			else if (comboBox_0.Text.Equals("South Africa (XFV)"))
+			else if (regionComboBox.Text.Equals("South Africa (XFV)"))
 			{
-				string_0 = "XFV";
+				regionCode = "XFV";
 			}
-			else if (comboBox_0.Text.Equals("South America (NBS)"))
+			else if (regionComboBox.Text.Equals("South America (NBS)"))
 			{
-				string_0 = "NBS";
+				regionCode = "NBS";
 			}
-			else if (comboBox_0.Text.Equals("South East Europe (SEE)"))
+			else if (regionComboBox.Text.Equals("South East Europe (SEE)"))
 			{
-				string_0 = "SEE";
+				regionCode = "SEE";
 			}
-			else if (comboBox_0.Text.Equals("Spain (PHE)"))
+			else if (regionComboBox.Text.Equals("Spain (PHE)"))
 			{
-				string_0 = "PHE";
+				regionCode = "PHE";
 			}
-			else if (comboBox_0.Text.Equals("Spain (XEC)"))
+			else if (regionComboBox.Text.Equals("Spain (XEC)"))
 			{
-				string_0 = "XEC";
+				regionCode = "XEC";
 			}
-			else if (comboBox_0.Text.Equals("Spain (AMO)"))
+			else if (regionComboBox.Text.Equals("Spain (AMO)"))
 			{
-				string_0 = "AMO";
+				regionCode = "AMO";
 			}
-			else if (comboBox_0.Text.Equals("Spain (ATL)"))
+			else if (regionComboBox.Text.Equals("Spain (ATL)"))
 			{
-				string_0 = "ATL";
+				regionCode = "ATL";
 			}
-			else if (comboBox_0.Text.Equals("Sweden (VDS)"))
+			else if (regionComboBox.Text.Equals("Sweden (VDS)"))
 			{
-				string_0 = "VDS";
+				regionCode = "VDS";
 			}
-			else if (comboBox_0.Text.Equals("Sweden (HTS)"))
+			else if (regionComboBox.Text.Equals("Sweden (HTS)"))
 			{
-				string_0 = "HTS";
+				regionCode = "HTS";
 			}
-			else if (comboBox_0.Text.Equals("Switzerland (AUT)"))
+			else if (regionComboBox.Text.Equals("Switzerland (AUT)"))
 			{
-				string_0 = "AUT";
+				regionCode = "AUT";
 			}
-			else if (comboBox_0.Text.Equals("Switzerland (SWC)"))
+			else if (regionComboBox.Text.Equals("Switzerland (SWC)"))
 			{
-				string_0 = "SWC";
+				regionCode = "SWC";
 			}
-			else if (comboBox_0.Text.Equals("Trinidad and Tobago (TTT)"))
+			else if (regionComboBox.Text.Equals("Trinidad and Tobago (TTT)"))
 			{
-				string_0 = "TTT";
+				regionCode = "TTT";
 			}
-			else if (comboBox_0.Text.Equals("Trinidad and Tobago (EON)"))
+			else if (regionComboBox.Text.Equals("Trinidad and Tobago (EON)"))
 			{
-				string_0 = "EON";
+				regionCode = "EON";
 			}
-			else if (comboBox_0.Text.Equals("Tunisia (TUN)"))
+			else if (regionComboBox.Text.Equals("Tunisia (TUN)"))
 			{
-				string_0 = "TUN";
+				regionCode = "TUN";
 			}
-			else if (comboBox_0.Text.Equals("Turkey (TUR)"))
+			else if (regionComboBox.Text.Equals("Turkey (TUR)"))
 			{
-				string_0 = "TUR";
+				regionCode = "TUR";
 			}
-			else if (comboBox_0.Text.Equals("United Arab Emirates (LYS)"))
+			else if (regionComboBox.Text.Equals("United Arab Emirates (LYS)"))
 			{
-				string_0 = "LYS";
+				regionCode = "LYS";
 			}
-			else if (comboBox_0.Text.Equals("United Arab Emirates (XSG)"))
+			else if (regionComboBox.Text.Equals("United Arab Emirates (XSG)"))
 			{
-				string_0 = "XSG";
+				regionCode = "XSG";
 			}
-			else if (comboBox_0.Text.Equals("United Kingdom (VIR)"))
+			else if (regionComboBox.Text.Equals("United Kingdom (VIR)"))
 			{
-				string_0 = "VIR";
+				regionCode = "VIR";
 			}
-			else if (comboBox_0.Text.Equals("United Kingdom (BTU)"))
+			else if (regionComboBox.Text.Equals("United Kingdom (BTU)"))
 			{
-				string_0 = "BTU";
+				regionCode = "BTU";
 			}
-			else if (comboBox_0.Text.Equals("United Kingdom (EVR)"))
+			else if (regionComboBox.Text.Equals("United Kingdom (EVR)"))
 			{
-				string_0 = "EVR";
+				regionCode = "EVR";
 			}
-			else if (comboBox_0.Text.Equals("United Kingdom (H3G)"))
+			else if (regionComboBox.Text.Equals("United Kingdom (H3G)"))
 			{
-				string_0 = "H3G";
+				regionCode = "H3G";
 			}
-			else if (comboBox_0.Text.Equals("United Kingdom (O2U)"))
+			else if (regionComboBox.Text.Equals("United Kingdom (O2U)"))
 			{
-				string_0 = "O2U";
+				regionCode = "O2U";
 			}
-			else if (comboBox_0.Text.Equals("United Kingdom (VOD)"))
+			else if (regionComboBox.Text.Equals("United Kingdom (VOD)"))
 			{
-				string_0 = "VOD";
+				regionCode = "VOD";
 			}
-			else if (comboBox_0.Text.Equals("United Kingdom (XEU)"))
+			else if (regionComboBox.Text.Equals("United Kingdom (XEU)"))
 			{
-				string_0 = "XEU";
+				regionCode = "XEU";
 			}
-			else if (comboBox_0.Text.Equals("USA (AWS)"))
+			else if (regionComboBox.Text.Equals("USA (AWS)"))
 			{
-				string_0 = "AWS";
+				regionCode = "AWS";
 			}
-			else if (comboBox_0.Text.Equals("USA (TMB)"))
+			else if (regionComboBox.Text.Equals("USA (TMB)"))
 			{
-				string_0 = "TMB";
+				regionCode = "TMB";
 			}
-			else if (comboBox_0.Text.Equals("USA (CLW)"))
+			else if (regionComboBox.Text.Equals("USA (CLW)"))
 			{
-				string_0 = "CLW";
+				regionCode = "CLW";
 			}
-			else if (comboBox_0.Text.Equals("USA (DOB)"))
+			else if (regionComboBox.Text.Equals("USA (DOB)"))
 			{
-				string_0 = "DOB";
+				regionCode = "DOB";
 			}
-			else if (comboBox_0.Text.Equals("Uruguay (UFU)"))
+			else if (regionComboBox.Text.Equals("Uruguay (UFU)"))
 			{
-				string_0 = "UFU";
+				regionCode = "UFU";
 			}
-			else if (comboBox_0.Text.Equals("Uruguay (UPO)"))
+			else if (regionComboBox.Text.Equals("Uruguay (UPO)"))
 			{
-				string_0 = "UPO";
+				regionCode = "UPO";
 			}
-			else if (comboBox_0.Text.Equals("Uruguay (CTU)"))
+			else if (regionComboBox.Text.Equals("Uruguay (CTU)"))
 			{
-				string_0 = "CTU";
+				regionCode = "CTU";
 			}
-			else if (comboBox_0.Text.Equals("Zambia (MTZ)"))
+			else if (regionComboBox.Text.Equals("Zambia (MTZ)"))
 			{
-				string_0 = "MTZ";
+				regionCode = "MTZ";
 			}
 			else
 			{
 				// Fallback for typed codes and for entries not in this table.
-				string_0 = comboBox_0.Text;
+				regionCode = regionComboBox.Text;
 			}
 		}
 
 		private void checkButton_Click(object sender, EventArgs e)
 		{
-			richTextBox_0.Text = "";
+			logTextBox.Text = "";
 			FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
 			Class5.smethod_4("SamFirm v" + versionInfo.FileVersion + " By Jordan Reed\n");
-			if (comboBox_1.Text == "Select Model")
+			if (modelComboBox.Text == "Select Model")
 			{
-				ActiveControl = comboBox_1;
-				method_0("请输入信息……");
+				ActiveControl = modelComboBox;
+				AppendRedText("请输入信息……");
 			}
-			else if (comboBox_0.Text == "Select Region")
+			else if (regionComboBox.Text == "Select Region")
 			{
-				ActiveControl = comboBox_0;
-				method_0("Please Select or input Region ...");
+				ActiveControl = regionComboBox;
+				AppendRedText("Please Select or input Region ...");
 			}
-			else if (bool_1)
+			else if (networkAvailable)
 			{
 				// The region code is resolved before the worker starts, because the worker reads
-				// string_0.
-				method_5(comboBox_0.Text);
-				if (string.IsNullOrEmpty(comboBox_1.Text) || string.IsNullOrEmpty(comboBox_0.Text))
+				// regionCode.
+				SetRegion(regionComboBox.Text);
+				if (string.IsNullOrEmpty(modelComboBox.Text) || string.IsNullOrEmpty(regionComboBox.Text))
 				{
 					Class5.smethod_4("错误：请正确填写信息。");
 					return;
@@ -1092,8 +1090,8 @@ namespace ns0
 			}
 			else
 			{
-				method_0("Connection failed\n");
-				method_1("Please restart the program and make sure you are connected to the Internet ");
+				AppendRedText("Connection failed\n");
+				AppendBlueText("Please restart the program and make sure you are connected to the Internet ");
 			}
 		}
 
@@ -1101,25 +1099,25 @@ namespace ns0
 		{
 			// The button caption is the state. "暂停" means a download is running, so this click
 			// pauses instead of starting.
-			if (button_4.Text == "暂停")
+			if (downloadButton.Text == "暂停")
 			{
 				Utility.TaskBarProgressPaused(true);
-				method_4(true);
+				SetStopRequested(true);
 				Utility.ReconnectDownload = false;
-				button_4.Text = "Download Rom";
+				downloadButton.Text = "Download Rom";
 				return;
 			}
-			// A reconnect call passes EventArgs0 with bool_0 set. That path skips the save dialog
-			// and reuses string_1 from the first attempt. If ReconnectDownload was cleared in the
-			// meantime, for example by a pause, the reconnect is dropped.
-			bool reconnecting = e.GetType() == typeof(EventArgs0) && ((EventArgs0)e).bool_0;
+			// A reconnect call passes ReconnectEventArgs with isReconnect set. That path skips the
+			// save dialog and reuses filePath from the first attempt. If ReconnectDownload was
+			// cleared in the meantime, for example by a pause, the reconnect is dropped.
+			bool reconnecting = e.GetType() == typeof(ReconnectEventArgs) && ((ReconnectEventArgs)e).isReconnect;
 			if (reconnecting && !Utility.ReconnectDownload)
 			{
 				return;
 			}
 			// The stop flag stays true from a pause click until DownloadWorker sees it and clears
 			// it. A new start in that window is refused.
-			if (method_3())
+			if (IsStopRequested())
 			{
 				Class5.smethod_4("Download thread is still running. Please wait.");
 				return;
@@ -1135,8 +1133,8 @@ namespace ns0
 				// them. For "a.tar.md5.enc4", GetFileNameWithoutExtension gives "a.tar.md5", its
 				// extension is ".md5", and the result is ".md5.enc4".
 				string text = Path.GetExtension(Path.GetFileNameWithoutExtension(firmwareInfo.string_5)) + Path.GetExtension(firmwareInfo.string_5);
-				saveFileDialog_0.FileName = firmwareInfo.string_5;
-				if (saveFileDialog_0.ShowDialog() != DialogResult.OK)
+				saveFileDialog.FileName = firmwareInfo.string_5;
+				if (saveFileDialog.ShowDialog() != DialogResult.OK)
 				{
 					Class5.smethod_4("下载取消。");
 					return;
@@ -1144,25 +1142,25 @@ namespace ns0
 				// The save dialog has AddExtension off, so the double extension is appended here
 				// when the chosen name lacks it. DecryptWorker later picks its path from the
 				// ".enc2" or ".enc4" suffix.
-				if (!saveFileDialog_0.FileName.EndsWith(text))
+				if (!saveFileDialog.FileName.EndsWith(text))
 				{
-					string_1 = saveFileDialog_0.FileName + text;
+					filePath = saveFileDialog.FileName + text;
 				}
 				else
 				{
-					string_1 = saveFileDialog_0.FileName;
+					filePath = saveFileDialog.FileName;
 				}
 				Class5.smethod_4("\n文件名：" + firmwareInfo.string_5);
 				// OverwritePrompt is off, so this is the only check for an existing file. Yes
 				// keeps the file, No deletes it first, and Cancel or any other result aborts.
-				if (File.Exists(string_1))
+				if (File.Exists(filePath))
 				{
 					switch (new AppendDialogBox().ShowDialog())
 					{
 					case DialogResult.Yes:
 						break;
 					case DialogResult.No:
-						File.Delete(string_1);
+						File.Delete(filePath);
 						break;
 					case DialogResult.Cancel:
 						Class5.smethod_4("下载取消。");
@@ -1181,18 +1179,18 @@ namespace ns0
 
 		private void decryptButton_Click(object sender, EventArgs e)
 		{
-			// The dialog opens only when string_1 does not name an existing file. A null string_1
+			// The dialog opens only when filePath does not name an existing file. A null filePath
 			// counts as missing.
-			if (!File.Exists(string_1) && openFileDialog_0.ShowDialog() != DialogResult.OK)
+			if (!File.Exists(filePath) && openFileDialog.ShowDialog() != DialogResult.OK)
 			{
 				Class5.smethod_4("Decrypt canceled.");
 			}
 			else
 			{
-				// An existing string_1 wins over the dialog choice.
-				if (!File.Exists(string_1))
+				// An existing filePath wins over the dialog choice.
+				if (!File.Exists(filePath))
 				{
-					string_1 = openFileDialog_0.FileName;
+					filePath = openFileDialog.FileName;
 				}
 				BackgroundWorker backgroundWorker = new BackgroundWorker();
 				backgroundWorker.DoWork += DecryptWorker;
@@ -1206,25 +1204,25 @@ namespace ns0
 		/// </summary>
 		private void SetControlsEnabled(bool enabled)
 		{
-			comboBox_1.Invoke((MethodInvoker)delegate
+			modelComboBox.Invoke((MethodInvoker)delegate
 			{
-				comboBox_1.Enabled = enabled;
+				modelComboBox.Enabled = enabled;
 			});
-			comboBox_0.Invoke((MethodInvoker)delegate
+			regionComboBox.Invoke((MethodInvoker)delegate
 			{
-				comboBox_0.Enabled = enabled;
+				regionComboBox.Enabled = enabled;
 			});
-			checkBox_0.Invoke((MethodInvoker)delegate
+			binaryNatureCheckBox.Invoke((MethodInvoker)delegate
 			{
-				checkBox_0.Enabled = enabled;
+				binaryNatureCheckBox.Enabled = enabled;
 			});
-			button_3.Invoke((MethodInvoker)delegate
+			checkButton.Invoke((MethodInvoker)delegate
 			{
-				button_3.Enabled = enabled;
+				checkButton.Enabled = enabled;
 			});
-			button_4.Invoke((MethodInvoker)delegate
+			downloadButton.Invoke((MethodInvoker)delegate
 			{
-				button_4.Enabled = enabled;
+				downloadButton.Enabled = enabled;
 			});
 			oldFirmwareButton.Invoke((MethodInvoker)delegate
 			{
@@ -1238,9 +1236,9 @@ namespace ns0
 			{
 				decryptButton.Enabled = enabled;
 			});
-			checkBox_1.Invoke((MethodInvoker)delegate
+			autoDecryptCheckBox.Invoke((MethodInvoker)delegate
 			{
-				checkBox_1.Enabled = enabled;
+				autoDecryptCheckBox.Enabled = enabled;
 			});
 		}
 
@@ -1248,13 +1246,13 @@ namespace ns0
 		/// ProgressBar throws for values above its Maximum of 100, so the bar value is capped. The
 		/// taskbar gets the raw value.
 		/// </summary>
-		public void method_7(int int_0)
+		public void SetProgress(int percent)
 		{
-			progressBar_0.Invoke((MethodInvoker)delegate
+			progressBar.Invoke((MethodInvoker)delegate
 			{
-				progressBar_0.Value = Math.Min(int_0, 100);
+				progressBar.Value = Math.Min(percent, 100);
 			});
-			TaskbarManager.Instance.SetProgressValue(int_0, 100);
+			TaskbarManager.Instance.SetProgressValue(percent, 100);
 		}
 
 		private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1264,7 +1262,7 @@ namespace ns0
 
 		private void infoButton_Click(object sender, EventArgs e)
 		{
-			string model = comboBox_1.Text;
+			string model = modelComboBox.Text;
 			Utility.OpenPage("https://updato.com/firmware-archive-select-model/?exact=1&q=" + model);
 		}
 
@@ -1276,7 +1274,7 @@ namespace ns0
 
 		private void oldFirmwareButton_Click(object sender, EventArgs e)
 		{
-			if (string.IsNullOrEmpty(comboBox_1.Text))
+			if (string.IsNullOrEmpty(modelComboBox.Text))
 			{
 				Class5.smethod_4("Please Select Model First");
 			}
@@ -1284,7 +1282,7 @@ namespace ns0
 			{
 				// The model is lower-cased for the URL; typed text is upper-cased by
 				// comboBox_KeyPress.
-				string model = comboBox_1.Text.ToLower();
+				string model = modelComboBox.Text.ToLower();
 				Utility.OpenPage("https://factory-images.example/samsung-" + model);
 			}
 		}
@@ -1299,7 +1297,7 @@ namespace ns0
 			}
 		}
 
-		private void exitToolStripMenuItem1_Click(object sender, EventArgs e)
+		private void exitToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			// The same cleanup as FormClosing. Errors are ignored so exit still happens.
 			try
@@ -1336,9 +1334,9 @@ namespace ns0
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && icontainer_0 != null)
+			if (disposing && components != null)
 			{
-				icontainer_0.Dispose();
+				components.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -1347,35 +1345,35 @@ namespace ns0
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form0));
 			this.firmwareGroupBox = new System.Windows.Forms.GroupBox();
-			this.comboBox_0 = new System.Windows.Forms.ComboBox();
+			this.regionComboBox = new System.Windows.Forms.ComboBox();
 			this.sizeLabel = new System.Windows.Forms.Label();
-			this.comboBox_1 = new System.Windows.Forms.ComboBox();
+			this.modelComboBox = new System.Windows.Forms.ComboBox();
 			this.infoButton = new System.Windows.Forms.Button();
-			this.button_3 = new System.Windows.Forms.Button();
-			this.checkBox_0 = new System.Windows.Forms.CheckBox();
+			this.checkButton = new System.Windows.Forms.Button();
+			this.binaryNatureCheckBox = new System.Windows.Forms.CheckBox();
 			this.sizeCaptionLabel = new System.Windows.Forms.Label();
 			this.speedLabel = new System.Windows.Forms.Label();
 			this.speedCaptionLabel = new System.Windows.Forms.Label();
 			this.regionLabel = new System.Windows.Forms.Label();
-			this.label_7 = new System.Windows.Forms.Label();
+			this.modelLabel = new System.Windows.Forms.Label();
 			this.downloadGroupBox = new System.Windows.Forms.GroupBox();
-			this.progressBar_0 = new System.Windows.Forms.ProgressBar();
+			this.progressBar = new System.Windows.Forms.ProgressBar();
 			this.decryptButton = new System.Windows.Forms.Button();
 			this.oldFirmwareButton = new System.Windows.Forms.Button();
-			this.button_4 = new System.Windows.Forms.Button();
-			this.checkBox_1 = new System.Windows.Forms.CheckBox();
-			this.textBox_1 = new System.Windows.Forms.TextBox();
+			this.downloadButton = new System.Windows.Forms.Button();
+			this.autoDecryptCheckBox = new System.Windows.Forms.CheckBox();
+			this.versionTextBox = new System.Windows.Forms.TextBox();
 			this.fileTextBox = new System.Windows.Forms.TextBox();
 			this.versionLabel = new System.Windows.Forms.Label();
 			this.fileLabel = new System.Windows.Forms.Label();
-			this.richTextBox_0 = new System.Windows.Forms.RichTextBox();
-			this.saveFileDialog_0 = new System.Windows.Forms.SaveFileDialog();
-			this.openFileDialog_0 = new System.Windows.Forms.OpenFileDialog();
+			this.logTextBox = new System.Windows.Forms.RichTextBox();
+			this.saveFileDialog = new System.Windows.Forms.SaveFileDialog();
+			this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
 			this.mainMenuStrip = new System.Windows.Forms.MenuStrip();
 			this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.exitToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-			this.aboutToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+			this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.moreToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.odinDownloadercomToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
 			this.samsungUsbDrivercomToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -1386,17 +1384,17 @@ namespace ns0
 			this.downloadGroupBox.SuspendLayout();
 			this.mainMenuStrip.SuspendLayout();
 			this.SuspendLayout();
-			this.firmwareGroupBox.Controls.Add(this.comboBox_0);
+			this.firmwareGroupBox.Controls.Add(this.regionComboBox);
 			this.firmwareGroupBox.Controls.Add(this.sizeLabel);
-			this.firmwareGroupBox.Controls.Add(this.comboBox_1);
+			this.firmwareGroupBox.Controls.Add(this.modelComboBox);
 			this.firmwareGroupBox.Controls.Add(this.infoButton);
-			this.firmwareGroupBox.Controls.Add(this.button_3);
-			this.firmwareGroupBox.Controls.Add(this.checkBox_0);
+			this.firmwareGroupBox.Controls.Add(this.checkButton);
+			this.firmwareGroupBox.Controls.Add(this.binaryNatureCheckBox);
 			this.firmwareGroupBox.Controls.Add(this.sizeCaptionLabel);
 			this.firmwareGroupBox.Controls.Add(this.speedLabel);
 			this.firmwareGroupBox.Controls.Add(this.speedCaptionLabel);
 			this.firmwareGroupBox.Controls.Add(this.regionLabel);
-			this.firmwareGroupBox.Controls.Add(this.label_7);
+			this.firmwareGroupBox.Controls.Add(this.modelLabel);
 			this.firmwareGroupBox.Location = new System.Drawing.Point(12, 26);
 			this.firmwareGroupBox.Margin = new System.Windows.Forms.Padding(2);
 			this.firmwareGroupBox.Name = "firmwareGroupBox";
@@ -1405,14 +1403,14 @@ namespace ns0
 			this.firmwareGroupBox.TabIndex = 0;
 			this.firmwareGroupBox.TabStop = false;
 			this.firmwareGroupBox.Text = "固件信息";
-			this.comboBox_0.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.SuggestAppend;
-			this.comboBox_0.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.ListItems;
-			this.comboBox_0.FormattingEnabled = true;
-			this.comboBox_0.Location = new System.Drawing.Point(52, 47);
-			this.comboBox_0.Name = "comboBox_0";
-			this.comboBox_0.Size = new System.Drawing.Size(189, 23);
-			this.comboBox_0.TabIndex = 4;
-			this.comboBox_0.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.comboBox_KeyPress);
+			this.regionComboBox.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.SuggestAppend;
+			this.regionComboBox.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.ListItems;
+			this.regionComboBox.FormattingEnabled = true;
+			this.regionComboBox.Location = new System.Drawing.Point(52, 47);
+			this.regionComboBox.Name = "regionComboBox";
+			this.regionComboBox.Size = new System.Drawing.Size(189, 23);
+			this.regionComboBox.TabIndex = 4;
+			this.regionComboBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.comboBox_KeyPress);
 			this.sizeLabel.AutoSize = true;
 			this.sizeLabel.Location = new System.Drawing.Point(38, 110);
 			this.sizeLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
@@ -1420,15 +1418,15 @@ namespace ns0
 			this.sizeLabel.Size = new System.Drawing.Size(33, 15);
 			this.sizeLabel.TabIndex = 13;
 			this.sizeLabel.Text = "0 GB";
-			this.comboBox_1.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.SuggestAppend;
-			this.comboBox_1.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.ListItems;
-			this.comboBox_1.FormattingEnabled = true;
-			this.comboBox_1.Location = new System.Drawing.Point(52, 18);
-			this.comboBox_1.Name = "comboBox_1";
-			this.comboBox_1.Size = new System.Drawing.Size(189, 23);
-			this.comboBox_1.TabIndex = 3;
-			this.comboBox_1.SelectedIndexChanged += new System.EventHandler(this.modelComboBox_SelectedIndexChanged);
-			this.comboBox_1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.comboBox_KeyPress);
+			this.modelComboBox.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.SuggestAppend;
+			this.modelComboBox.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.ListItems;
+			this.modelComboBox.FormattingEnabled = true;
+			this.modelComboBox.Location = new System.Drawing.Point(52, 18);
+			this.modelComboBox.Name = "modelComboBox";
+			this.modelComboBox.Size = new System.Drawing.Size(189, 23);
+			this.modelComboBox.TabIndex = 3;
+			this.modelComboBox.SelectedIndexChanged += new System.EventHandler(this.modelComboBox_SelectedIndexChanged);
+			this.modelComboBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.comboBox_KeyPress);
 			this.infoButton.Enabled = false;
 			this.infoButton.Font = new System.Drawing.Font("Cambria", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.infoButton.Location = new System.Drawing.Point(216, 77);
@@ -1439,22 +1437,22 @@ namespace ns0
 			this.infoButton.Text = "!";
 			this.infoButton.UseVisualStyleBackColor = true;
 			this.infoButton.Click += new System.EventHandler(this.infoButton_Click);
-			this.button_3.Location = new System.Drawing.Point(113, 77);
-			this.button_3.Margin = new System.Windows.Forms.Padding(2);
-			this.button_3.Name = "button_3";
-			this.button_3.Size = new System.Drawing.Size(99, 24);
-			this.button_3.TabIndex = 3;
-			this.button_3.Text = "检查固件";
-			this.button_3.UseVisualStyleBackColor = true;
-			this.button_3.Click += new System.EventHandler(this.checkButton_Click);
-			this.checkBox_0.AutoSize = true;
-			this.checkBox_0.Location = new System.Drawing.Point(8, 80);
-			this.checkBox_0.Margin = new System.Windows.Forms.Padding(2);
-			this.checkBox_0.Name = "checkBox_0";
-			this.checkBox_0.Size = new System.Drawing.Size(103, 19);
-			this.checkBox_0.TabIndex = 2;
-			this.checkBox_0.Text = "下载五件套";
-			this.checkBox_0.UseVisualStyleBackColor = true;
+			this.checkButton.Location = new System.Drawing.Point(113, 77);
+			this.checkButton.Margin = new System.Windows.Forms.Padding(2);
+			this.checkButton.Name = "checkButton";
+			this.checkButton.Size = new System.Drawing.Size(99, 24);
+			this.checkButton.TabIndex = 3;
+			this.checkButton.Text = "检查固件";
+			this.checkButton.UseVisualStyleBackColor = true;
+			this.checkButton.Click += new System.EventHandler(this.checkButton_Click);
+			this.binaryNatureCheckBox.AutoSize = true;
+			this.binaryNatureCheckBox.Location = new System.Drawing.Point(8, 80);
+			this.binaryNatureCheckBox.Margin = new System.Windows.Forms.Padding(2);
+			this.binaryNatureCheckBox.Name = "binaryNatureCheckBox";
+			this.binaryNatureCheckBox.Size = new System.Drawing.Size(103, 19);
+			this.binaryNatureCheckBox.TabIndex = 2;
+			this.binaryNatureCheckBox.Text = "下载五件套";
+			this.binaryNatureCheckBox.UseVisualStyleBackColor = true;
 			this.sizeCaptionLabel.AutoSize = true;
 			this.sizeCaptionLabel.Location = new System.Drawing.Point(5, 110);
 			this.sizeCaptionLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
@@ -1483,20 +1481,20 @@ namespace ns0
 			this.regionLabel.Size = new System.Drawing.Size(45, 15);
 			this.regionLabel.TabIndex = 1;
 			this.regionLabel.Text = "地区";
-			this.label_7.AutoSize = true;
-			this.label_7.Location = new System.Drawing.Point(5, 26);
-			this.label_7.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
-			this.label_7.Name = "label_7";
-			this.label_7.Size = new System.Drawing.Size(42, 15);
-			this.label_7.TabIndex = 0;
-			this.label_7.Text = "机型";
+			this.modelLabel.AutoSize = true;
+			this.modelLabel.Location = new System.Drawing.Point(5, 26);
+			this.modelLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+			this.modelLabel.Name = "modelLabel";
+			this.modelLabel.Size = new System.Drawing.Size(42, 15);
+			this.modelLabel.TabIndex = 0;
+			this.modelLabel.Text = "机型";
 			this.downloadGroupBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-			this.downloadGroupBox.Controls.Add(this.progressBar_0);
+			this.downloadGroupBox.Controls.Add(this.progressBar);
 			this.downloadGroupBox.Controls.Add(this.decryptButton);
 			this.downloadGroupBox.Controls.Add(this.oldFirmwareButton);
-			this.downloadGroupBox.Controls.Add(this.button_4);
-			this.downloadGroupBox.Controls.Add(this.checkBox_1);
-			this.downloadGroupBox.Controls.Add(this.textBox_1);
+			this.downloadGroupBox.Controls.Add(this.downloadButton);
+			this.downloadGroupBox.Controls.Add(this.autoDecryptCheckBox);
+			this.downloadGroupBox.Controls.Add(this.versionTextBox);
 			this.downloadGroupBox.Controls.Add(this.fileTextBox);
 			this.downloadGroupBox.Controls.Add(this.versionLabel);
 			this.downloadGroupBox.Controls.Add(this.fileLabel);
@@ -1508,12 +1506,12 @@ namespace ns0
 			this.downloadGroupBox.TabIndex = 1;
 			this.downloadGroupBox.TabStop = false;
 			this.downloadGroupBox.Text = "下载信息";
-			this.progressBar_0.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-			this.progressBar_0.Location = new System.Drawing.Point(60, 74);
-			this.progressBar_0.Margin = new System.Windows.Forms.Padding(2);
-			this.progressBar_0.Name = "progressBar_0";
-			this.progressBar_0.Size = new System.Drawing.Size(438, 22);
-			this.progressBar_0.TabIndex = 10;
+			this.progressBar.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.progressBar.Location = new System.Drawing.Point(60, 74);
+			this.progressBar.Margin = new System.Windows.Forms.Padding(2);
+			this.progressBar.Name = "progressBar";
+			this.progressBar.Size = new System.Drawing.Size(438, 22);
+			this.progressBar.TabIndex = 10;
 			this.decryptButton.Location = new System.Drawing.Point(268, 100);
 			this.decryptButton.Margin = new System.Windows.Forms.Padding(2);
 			this.decryptButton.Name = "decryptButton";
@@ -1530,32 +1528,32 @@ namespace ns0
 			this.oldFirmwareButton.Text = "下载旧版固件";
 			this.oldFirmwareButton.UseVisualStyleBackColor = true;
 			this.oldFirmwareButton.Click += new System.EventHandler(this.oldFirmwareButton_Click);
-			this.button_4.Location = new System.Drawing.Point(12, 100);
-			this.button_4.Margin = new System.Windows.Forms.Padding(2);
-			this.button_4.Name = "button_4";
-			this.button_4.Size = new System.Drawing.Size(102, 24);
-			this.button_4.TabIndex = 0;
-			this.button_4.Text = "立即下载";
-			this.button_4.UseVisualStyleBackColor = true;
-			this.button_4.Click += new System.EventHandler(this.downloadButton_Click);
-			this.checkBox_1.AutoSize = true;
-			this.checkBox_1.Checked = true;
-			this.checkBox_1.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.checkBox_1.Location = new System.Drawing.Point(347, 103);
-			this.checkBox_1.Margin = new System.Windows.Forms.Padding(2);
-			this.checkBox_1.Name = "checkBox_1";
-			this.checkBox_1.Size = new System.Drawing.Size(151, 19);
-			this.checkBox_1.TabIndex = 2;
-			this.checkBox_1.Text = "下载完后自动解密";
-			this.checkBox_1.UseVisualStyleBackColor = true;
-			this.textBox_1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-			this.textBox_1.Location = new System.Drawing.Point(60, 47);
-			this.textBox_1.Margin = new System.Windows.Forms.Padding(2);
-			this.textBox_1.Name = "textBox_1";
-			this.textBox_1.ReadOnly = true;
-			this.textBox_1.Size = new System.Drawing.Size(439, 23);
-			this.textBox_1.TabIndex = 4;
-			this.textBox_1.TabStop = false;
+			this.downloadButton.Location = new System.Drawing.Point(12, 100);
+			this.downloadButton.Margin = new System.Windows.Forms.Padding(2);
+			this.downloadButton.Name = "downloadButton";
+			this.downloadButton.Size = new System.Drawing.Size(102, 24);
+			this.downloadButton.TabIndex = 0;
+			this.downloadButton.Text = "立即下载";
+			this.downloadButton.UseVisualStyleBackColor = true;
+			this.downloadButton.Click += new System.EventHandler(this.downloadButton_Click);
+			this.autoDecryptCheckBox.AutoSize = true;
+			this.autoDecryptCheckBox.Checked = true;
+			this.autoDecryptCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
+			this.autoDecryptCheckBox.Location = new System.Drawing.Point(347, 103);
+			this.autoDecryptCheckBox.Margin = new System.Windows.Forms.Padding(2);
+			this.autoDecryptCheckBox.Name = "autoDecryptCheckBox";
+			this.autoDecryptCheckBox.Size = new System.Drawing.Size(151, 19);
+			this.autoDecryptCheckBox.TabIndex = 2;
+			this.autoDecryptCheckBox.Text = "下载完后自动解密";
+			this.autoDecryptCheckBox.UseVisualStyleBackColor = true;
+			this.versionTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.versionTextBox.Location = new System.Drawing.Point(60, 47);
+			this.versionTextBox.Margin = new System.Windows.Forms.Padding(2);
+			this.versionTextBox.Name = "versionTextBox";
+			this.versionTextBox.ReadOnly = true;
+			this.versionTextBox.Size = new System.Drawing.Size(439, 23);
+			this.versionTextBox.TabIndex = 4;
+			this.versionTextBox.TabStop = false;
 			this.fileTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this.fileTextBox.Location = new System.Drawing.Point(60, 21);
 			this.fileTextBox.Margin = new System.Windows.Forms.Padding(2);
@@ -1578,28 +1576,28 @@ namespace ns0
 			this.fileLabel.Size = new System.Drawing.Size(28, 15);
 			this.fileLabel.TabIndex = 0;
 			this.fileLabel.Text = "文件名";
-			this.richTextBox_0.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-			this.richTextBox_0.BackColor = System.Drawing.Color.White;
-			this.richTextBox_0.Font = new System.Drawing.Font("Segoe UI", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.richTextBox_0.Location = new System.Drawing.Point(10, 159);
-			this.richTextBox_0.Margin = new System.Windows.Forms.Padding(2);
-			this.richTextBox_0.Name = "richTextBox_0";
-			this.richTextBox_0.ReadOnly = true;
-			this.richTextBox_0.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.Vertical;
-			this.richTextBox_0.Size = new System.Drawing.Size(760, 231);
-			this.richTextBox_0.TabIndex = 2;
-			this.richTextBox_0.TabStop = false;
-			this.richTextBox_0.Text = "";
-			this.saveFileDialog_0.AddExtension = false;
-			this.saveFileDialog_0.Filter = "All files|*.*";
-			this.saveFileDialog_0.OverwritePrompt = false;
-			this.saveFileDialog_0.SupportMultiDottedExtensions = true;
-			this.openFileDialog_0.Filter = "All files|*.*";
-			this.openFileDialog_0.SupportMultiDottedExtensions = true;
+			this.logTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.logTextBox.BackColor = System.Drawing.Color.White;
+			this.logTextBox.Font = new System.Drawing.Font("Segoe UI", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.logTextBox.Location = new System.Drawing.Point(10, 159);
+			this.logTextBox.Margin = new System.Windows.Forms.Padding(2);
+			this.logTextBox.Name = "logTextBox";
+			this.logTextBox.ReadOnly = true;
+			this.logTextBox.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.Vertical;
+			this.logTextBox.Size = new System.Drawing.Size(760, 231);
+			this.logTextBox.TabIndex = 2;
+			this.logTextBox.TabStop = false;
+			this.logTextBox.Text = "";
+			this.saveFileDialog.AddExtension = false;
+			this.saveFileDialog.Filter = "All files|*.*";
+			this.saveFileDialog.OverwritePrompt = false;
+			this.saveFileDialog.SupportMultiDottedExtensions = true;
+			this.openFileDialog.Filter = "All files|*.*";
+			this.openFileDialog.SupportMultiDottedExtensions = true;
 			this.mainMenuStrip.BackColor = System.Drawing.Color.Transparent;
 			this.mainMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem,
-            this.aboutToolStripMenuItem1});
+            this.moreToolStripMenuItem});
 			this.mainMenuStrip.Location = new System.Drawing.Point(0, 0);
 			this.mainMenuStrip.Name = "mainMenuStrip";
 			this.mainMenuStrip.Size = new System.Drawing.Size(780, 24);
@@ -1607,7 +1605,7 @@ namespace ns0
 			this.mainMenuStrip.Text = "menuStrip1";
 			this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.aboutToolStripMenuItem,
-            this.exitToolStripMenuItem1});
+            this.exitToolStripMenuItem});
 			this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
 			this.fileToolStripMenuItem.Size = new System.Drawing.Size(37, 20);
 			this.fileToolStripMenuItem.Text = "文件";
@@ -1615,20 +1613,20 @@ namespace ns0
 			this.aboutToolStripMenuItem.Size = new System.Drawing.Size(107, 22);
 			this.aboutToolStripMenuItem.Text = "关于";
 			this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
-			this.exitToolStripMenuItem1.Name = "exitToolStripMenuItem1";
-			this.exitToolStripMenuItem1.Size = new System.Drawing.Size(107, 22);
-			this.exitToolStripMenuItem1.Text = "退出";
-			this.exitToolStripMenuItem1.Click += new System.EventHandler(this.exitToolStripMenuItem1_Click);
-			this.aboutToolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
+			this.exitToolStripMenuItem.Size = new System.Drawing.Size(107, 22);
+			this.exitToolStripMenuItem.Text = "退出";
+			this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+			this.moreToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.odinDownloadercomToolStripMenuItem,
             this.toolStripSeparator1,
             this.samsungUsbDrivercomToolStripMenuItem,
             this.toolStripSeparator2,
             this.samFirmToolcomToolStripMenuItem,
             this.toolStripSeparator3});
-			this.aboutToolStripMenuItem1.Name = "aboutToolStripMenuItem1";
-			this.aboutToolStripMenuItem1.Size = new System.Drawing.Size(47, 20);
-			this.aboutToolStripMenuItem1.Text = "更多";
+			this.moreToolStripMenuItem.Name = "moreToolStripMenuItem";
+			this.moreToolStripMenuItem.Size = new System.Drawing.Size(47, 20);
+			this.moreToolStripMenuItem.Text = "更多";
 			this.odinDownloadercomToolStripMenuItem.Name = "odinDownloadercomToolStripMenuItem";
 			this.odinDownloadercomToolStripMenuItem.Size = new System.Drawing.Size(201, 22);
 			this.odinDownloadercomToolStripMenuItem.Text = "下载Odin3刷机工具";
@@ -1647,12 +1645,12 @@ namespace ns0
 			this.samFirmToolcomToolStripMenuItem.Click += new System.EventHandler(this.samFirmToolcomToolStripMenuItem_Click);
 			this.toolStripSeparator3.Name = "toolStripSeparator3";
 			this.toolStripSeparator3.Size = new System.Drawing.Size(198, 6);
-			base.AcceptButton = this.button_3;
+			base.AcceptButton = this.checkButton;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.BackColor = System.Drawing.Color.White;
 			this.ClientSize = new System.Drawing.Size(780, 405);
-			this.Controls.Add(this.richTextBox_0);
+			this.Controls.Add(this.logTextBox);
 			this.Controls.Add(this.downloadGroupBox);
 			this.Controls.Add(this.firmwareGroupBox);
 			this.Controls.Add(this.mainMenuStrip);
@@ -1680,12 +1678,12 @@ namespace ns0
 		/// <summary>
 		/// Exposes the log box and speed label to helpers outside the form.
 		/// </summary>
-		public RichTextBox method_8()
+		public RichTextBox GetLogTextBox()
 		{
-			return richTextBox_0;
+			return logTextBox;
 		}
 
-		public Label method_9()
+		public Label GetSpeedLabel()
 		{
 			return speedLabel;
 		}
@@ -1698,25 +1696,25 @@ namespace ns0
 		{
 			try
 			{
-				method_7(0);
+				SetProgress(0);
 				SetControlsEnabled(false);
 				// A new lookup cancels any pending reconnect of an earlier download.
 				Utility.ReconnectDownload = false;
-				// string_0 must already hold the region code from method_5, which
+				// regionCode must already hold the region code from SetRegion, which
 				// checkButton_Click runs before starting this worker.
-				firmwareInfo = Class0.smethod_3(comboBox_1.Text, string_0, checkBox_0.Checked);
+				firmwareInfo = Class0.smethod_3(modelComboBox.Text, regionCode, binaryNatureCheckBox.Checked);
 				// No file name means the lookup found nothing, so the previous result fields are
 				// cleared.
 				if (string.IsNullOrEmpty(firmwareInfo.string_5))
 				{
 					fileTextBox.Invoke(new Action(ClearFileName));
-					textBox_1.Invoke(new Action(ClearVersion));
+					versionTextBox.Invoke(new Action(ClearVersion));
 					sizeLabel.Invoke(new Action(ClearSize));
 				}
 				else
 				{
 					fileTextBox.Invoke(new Action(ShowFileName));
-					textBox_1.Invoke(new Action(ShowVersion));
+					versionTextBox.Invoke(new Action(ShowVersion));
 					// string_7 is a byte count in decimal text, and a non-number throws into the
 					// catch below. For example, 1610612736 / 1024^3 = 1.5, shown as "1.5 GB".
 					// Rounding is to three places, and invariant culture keeps '.' as the
@@ -1731,7 +1729,7 @@ namespace ns0
 			}
 			catch (Exception)
 			{
-				method_0("Sorry , File is not Found");
+				AppendRedText("Sorry , File is not Found");
 				SetControlsEnabled(true);
 			}
 		}
@@ -1743,7 +1741,7 @@ namespace ns0
 
 		private void ClearVersion()
 		{
-			textBox_1.Text = string.Empty;
+			versionTextBox.Text = string.Empty;
 		}
 
 		private void ClearSize()
@@ -1758,7 +1756,7 @@ namespace ns0
 
 		private void ShowVersion()
 		{
-			textBox_1.Text = firmwareInfo.string_2;
+			versionTextBox.Text = firmwareInfo.string_2;
 		}
 
 		/// <summary>
@@ -1771,15 +1769,15 @@ namespace ns0
 				SetControlsEnabled(false);
 				Utility.ReconnectDownload = false;
 				MethodInvoker method = ShowPauseButton;
-				button_4.Invoke(method);
-				Class5.smethod_4("下载路径：" + string_1);
-				Class0.smethod_0(firmwareInfo.string_6, firmwareInfo.string_5, firmwareInfo.string_2, firmwareInfo.string_9, firmwareInfo.string_8, string_1, firmwareInfo.string_7);
+				downloadButton.Invoke(method);
+				Class5.smethod_4("下载路径：" + filePath);
+				Class0.smethod_0(firmwareInfo.string_6, firmwareInfo.string_5, firmwareInfo.string_2, firmwareInfo.string_9, firmwareInfo.string_8, filePath, firmwareInfo.string_7);
 				// Once the transfer call returns, the stop flag tells a pause apart from a
 				// finished download. It is cleared here so the next click can start again.
-				if (method_3())
+				if (IsStopRequested())
 				{
 					Class5.smethod_4("下载暂停。");
-					method_4(false);
+					SetStopRequested(false);
 					if (Utility.ReconnectDownload)
 					{
 						Class5.smethod_4("Reconnecting...");
@@ -1799,12 +1797,12 @@ namespace ns0
 					else
 					{
 						Class5.smethod_4("\nChecking CRC32...");
-						if (!Utility.CRCCheck(string_1, firmwareInfo.byte_0))
+						if (!Utility.CRCCheck(filePath, firmwareInfo.byte_0))
 						{
 							Class5.smethod_4("Error: CRC does not match. Please redownload the file.");
 							// A file that fails the CRC check is deleted, so a later resume starts
 							// from an empty file.
-							File.Delete(string_1);
+							File.Delete(filePath);
 							crcMatched = false;
 						}
 						else
@@ -1812,10 +1810,10 @@ namespace ns0
 							Class5.smethod_4("CRC matched.");
 						}
 					}
-					if (crcMatched && checkBox_1.Checked)
+					if (crcMatched && autoDecryptCheckBox.Checked)
 					{
 						decryptButton.Invoke(new Action(EnableDecryptButton));
-						// Called directly on the worker thread with null event args. string_1
+						// Called directly on the worker thread with null event args. filePath
 						// exists at this point, so the open dialog is not shown.
 						decryptButton_Click(sender, null);
 					}
@@ -1828,23 +1826,23 @@ namespace ns0
 				}
 				// The resume caption is set after both pause and finish, so the next click starts
 				// or resumes through downloadButton_Click.
-				button_4.Invoke(new Action(ShowResumeButton));
+				downloadButton.Invoke(new Action(ShowResumeButton));
 			}
 			catch (Exception ex)
 			{
 				Class5.smethod_4("Error Download_button_Click() -> " + ex);
 				// A failed transfer ends the worker as a pause does: the stop flag is cleared and
 				// the controls and the resume caption come back.
-				method_4(false);
+				SetStopRequested(false);
 				SetControlsEnabled(true);
-				button_4.Invoke(new Action(ShowResumeButton));
+				downloadButton.Invoke(new Action(ShowResumeButton));
 			}
 		}
 
 		private void ShowPauseButton()
 		{
-			button_4.Enabled = true;
-			button_4.Text = "暂停";
+			downloadButton.Enabled = true;
+			downloadButton.Text = "暂停";
 		}
 
 		private void EnableDecryptButton()
@@ -1854,7 +1852,7 @@ namespace ns0
 
 		private void ShowResumeButton()
 		{
-			button_4.Text = "继续下载";
+			downloadButton.Text = "继续下载";
 		}
 
 		/// <summary>
@@ -1869,11 +1867,11 @@ namespace ns0
 			{
 				// The file suffix decides which key setup runs before smethod_2. Any other suffix goes
 				// straight to smethod_2 without key setup.
-				if (string_1.EndsWith(".enc2"))
+				if (filePath.EndsWith(".enc2"))
 				{
 					Class1.smethod_4(firmwareInfo.string_9, firmwareInfo.string_0, firmwareInfo.string_2);
 				}
-				else if (string_1.EndsWith(".enc4"))
+				else if (filePath.EndsWith(".enc4"))
 				{
 					// For ".enc4", int_0 equal to 1 selects string_10; every other value selects
 					// string_11.
@@ -1888,7 +1886,7 @@ namespace ns0
 				}
 				// The output goes in the same folder, minus the last extension. For example,
 				// "C:\fw\a.tar.md5.enc4" becomes "C:\fw\a.tar.md5".
-				Class1.smethod_2(string_1, Path.Combine(Path.GetDirectoryName(string_1), Path.GetFileNameWithoutExtension(string_1)));
+				Class1.smethod_2(filePath, Path.Combine(Path.GetDirectoryName(filePath), Path.GetFileNameWithoutExtension(filePath)));
 			}
 			catch (Exception ex)
 			{
@@ -1902,10 +1900,10 @@ namespace ns0
 			// The encrypted source is deleted after decrypting. Only IOException is caught here.
 			try
 			{
-				if (File.Exists(string_1))
+				if (File.Exists(filePath))
 				{
-					File.Delete(string_1);
-					method_1("所有任务已经完成");
+					File.Delete(filePath);
+					AppendBlueText("所有任务已经完成");
 				}
 				else
 				{

@@ -34,7 +34,7 @@ namespace SamFirm
 				{
 					if (ServerAnswers())
 					{
-						handler(null, new Form0.EventArgs0 { bool_0 = true });
+						handler(null, new Form0.ReconnectEventArgs { isReconnect = true });
 						return;
 					}
 					Thread.Sleep(3000);

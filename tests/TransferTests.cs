@@ -40,9 +40,9 @@ namespace SamFirm.Tests
 			{
 				string file = standIn.SavePath(".enc4");
 				window.Download(file);
-				window.WaitFor(() => window.Form.button_4.Text == "暂停" && File.Exists(file) && new FileInfo(file).Length > 0);
-				window.Form.button_4.PerformClick();
-				window.WaitFor(() => window.Form.button_4.Text == "继续下载");
+				window.WaitFor(() => window.Form.downloadButton.Text == "暂停" && File.Exists(file) && new FileInfo(file).Length > 0);
+				window.Form.downloadButton.PerformClick();
+				window.WaitFor(() => window.Form.downloadButton.Text == "继续下载");
 				Assert.Contains("下载暂停。", window.Log);
 				Assert.InRange(new FileInfo(file).Length, 1, standIn.Encrypted(0).Length - 1);
 				window.Download(file);
@@ -81,11 +81,11 @@ namespace SamFirm.Tests
 				standIn.Start();
 				window.WaitFor(() => window.Log.Contains("CRC matched."));
 				Assert.Equal(standIn.Encrypted(0), File.ReadAllBytes(file));
-				window.WaitFor(() => window.Form.button_4.Text == "继续下载");
+				window.WaitFor(() => window.Form.downloadButton.Text == "继续下载");
 				standIn.Stop();
 				int logged = window.Log.Length;
 				window.Download(file);
-				window.WaitFor(() => window.Log.Substring(logged).Contains("Error Download_button_Click()") && window.Form.button_3.Enabled && window.Form.button_4.Text == "继续下载");
+				window.WaitFor(() => window.Log.Substring(logged).Contains("Error Download_button_Click()") && window.Form.checkButton.Enabled && window.Form.downloadButton.Text == "继续下载");
 			}
 		}
 
@@ -114,9 +114,9 @@ namespace SamFirm.Tests
 				byte[] plain = Encoding.ASCII.GetBytes("an .enc2 firmware file");
 				string file = standIn.SavePath(".enc2");
 				File.WriteAllBytes(file, plain);
-				window.Form.string_1 = file;
+				window.Form.filePath = file;
 				window.Call("decryptButton_Click", EventArgs.Empty);
-				window.WaitFor(() => window.Log.Contains("Error DecryptWorker()") && window.Form.button_3.Enabled);
+				window.WaitFor(() => window.Log.Contains("Error DecryptWorker()") && window.Form.checkButton.Enabled);
 				Assert.True(File.Exists(file));
 				using (MD5 md5 = MD5.Create())
 				using (Aes aes = Aes.Create())
@@ -125,7 +125,7 @@ namespace SamFirm.Tests
 					aes.Mode = CipherMode.ECB;
 					File.WriteAllBytes(file, aes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length));
 				}
-				window.Form.string_1 = file;
+				window.Form.filePath = file;
 				window.Call("decryptButton_Click", EventArgs.Empty);
 				window.WaitFor(() => window.Log.Contains("所有任务已经完成"));
 				Assert.Equal(plain, File.ReadAllBytes(standIn.SavePath("")));

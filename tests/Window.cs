@@ -28,7 +28,7 @@ namespace SamFirm.Tests
 			Form.Show();
 		}
 
-		public string Log => Form.method_8().Text;
+		public string Log => Form.GetLogTextBox().Text;
 
 		public T Get<T>(string field)
 		{
@@ -68,12 +68,12 @@ namespace SamFirm.Tests
 		{
 			int changes = 0;
 			EventHandler counter = (object sender, EventArgs e) => changes++;
-			Form.comboBox_1.Text = model;
-			Form.comboBox_0.Text = region;
-			Form.button_3.EnabledChanged += counter;
-			Form.button_3.PerformClick();
+			Form.modelComboBox.Text = model;
+			Form.regionComboBox.Text = region;
+			Form.checkButton.EnabledChanged += counter;
+			Form.checkButton.PerformClick();
 			WaitFor(() => changes == 2);
-			Form.button_3.EnabledChanged -= counter;
+			Form.checkButton.EnabledChanged -= counter;
 		}
 
 		/// <summary>
@@ -81,9 +81,9 @@ namespace SamFirm.Tests
 		/// </summary>
 		public void Download(string file)
 		{
-			Form.string_1 = file;
+			Form.filePath = file;
 			Utility.ReconnectDownload = true;
-			Call("downloadButton_Click", new Form0.EventArgs0 { bool_0 = true });
+			Call("downloadButton_Click", new Form0.ReconnectEventArgs { isReconnect = true });
 		}
 
 		public void Dispose()

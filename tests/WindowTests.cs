@@ -23,11 +23,11 @@ namespace SamFirm.Tests
 			SaveSettings("", "");
 			using (Window window = new Window())
 			{
-				Assert.Equal(5, window.Form.comboBox_1.Items.Count);
-				Assert.Equal("Afghanistan (AFG)", window.Form.comboBox_0.Items[0]);
-				Assert.Equal("Select Model", window.Form.comboBox_1.Text);
-				Assert.Equal("Select Region", window.Form.comboBox_0.Text);
-				Assert.True(window.Form.button_4.Enabled);
+				Assert.Equal(5, window.Form.modelComboBox.Items.Count);
+				Assert.Equal("Afghanistan (AFG)", window.Form.regionComboBox.Items[0]);
+				Assert.Equal("Select Model", window.Form.modelComboBox.Text);
+				Assert.Equal("Select Region", window.Form.regionComboBox.Text);
+				Assert.True(window.Form.downloadButton.Enabled);
 			}
 		}
 
@@ -37,22 +37,22 @@ namespace SamFirm.Tests
 			SaveSettings("", "");
 			using (Window window = new Window())
 			{
-				window.Form.comboBox_1.Text = "SM-G960F";
-				window.Form.comboBox_0.Text = "Germany (DBT)";
-				window.Form.checkBox_0.Checked = true;
-				window.Form.checkBox_1.Checked = false;
+				window.Form.modelComboBox.Text = "SM-G960F";
+				window.Form.regionComboBox.Text = "Germany (DBT)";
+				window.Form.binaryNatureCheckBox.Checked = true;
+				window.Form.autoDecryptCheckBox.Checked = false;
 			}
 			Assert.False(File.Exists(Path.Combine(Application.StartupPath, "DLL", "models.ini")));
 			Assert.False(File.Exists(Path.Combine(Application.StartupPath, "DLL", "region.ini")));
 			Assert.Equal("True", Class11.smethod_1("BinaryNature"));
 			using (Window window = new Window())
 			{
-				Assert.Equal(5, window.Form.comboBox_1.Items.Count);
-				Assert.Equal("SM-G960F", window.Form.comboBox_1.Text);
-				Assert.Equal("Germany (DBT)", window.Form.comboBox_0.Text);
-				Assert.True(window.Form.checkBox_0.Checked);
-				Assert.False(window.Form.checkBox_1.Checked);
-				Assert.False(window.Form.button_4.Enabled);
+				Assert.Equal(5, window.Form.modelComboBox.Items.Count);
+				Assert.Equal("SM-G960F", window.Form.modelComboBox.Text);
+				Assert.Equal("Germany (DBT)", window.Form.regionComboBox.Text);
+				Assert.True(window.Form.binaryNatureCheckBox.Checked);
+				Assert.False(window.Form.autoDecryptCheckBox.Checked);
+				Assert.False(window.Form.downloadButton.Enabled);
 				Assert.Contains("使用说明", window.Log);
 			}
 		}
@@ -63,10 +63,10 @@ namespace SamFirm.Tests
 			SaveSettings("", "");
 			using (Window window = new Window())
 			{
-				window.Form.method_5("Germany (DBT)");
-				Assert.Equal("DBT", window.Form.string_0);
-				window.Form.method_5("XEF");
-				Assert.Equal("XEF", window.Form.string_0);
+				window.Form.SetRegion("Germany (DBT)");
+				Assert.Equal("DBT", window.Form.regionCode);
+				window.Form.SetRegion("XEF");
+				Assert.Equal("XEF", window.Form.regionCode);
 			}
 		}
 
@@ -79,12 +79,12 @@ namespace SamFirm.Tests
 			{
 				window.Check(StandIn.Model, "Germany (DBT)");
 				Assert.Equal(StandIn.FileName + ".enc4", window.Get<TextBox>("fileTextBox").Text);
-				Assert.Equal(StandIn.Version, window.Form.textBox_1.Text);
+				Assert.Equal(StandIn.Version, window.Form.versionTextBox.Text);
 				Assert.Equal(standIn.Encrypted(0).Length.ToString(), window.Get<Class0.Struct0>("firmwareInfo").string_7);
 				Assert.Equal("0 GB", window.Get<Label>("sizeLabel").Text);
 				window.Check("SM-A515F", "DBT");
 				Assert.Equal("", window.Get<TextBox>("fileTextBox").Text);
-				Assert.Equal("", window.Form.textBox_1.Text);
+				Assert.Equal("", window.Form.versionTextBox.Text);
 				Assert.Equal("", window.Get<Label>("sizeLabel").Text);
 			}
 		}
@@ -96,10 +96,10 @@ namespace SamFirm.Tests
 			using (StandIn standIn = new StandIn())
 			using (Window window = new Window())
 			{
-				window.Form.button_3.PerformClick();
+				window.Form.checkButton.PerformClick();
 				Assert.Contains("请输入信息……", window.Log);
-				window.Form.comboBox_1.Text = StandIn.Model;
-				window.Form.button_3.PerformClick();
+				window.Form.modelComboBox.Text = StandIn.Model;
+				window.Form.checkButton.PerformClick();
 				Assert.Contains("Please Select or input Region ...", window.Log);
 				Assert.Equal("", window.Get<TextBox>("fileTextBox").Text);
 				standIn.Stop();
@@ -123,13 +123,13 @@ namespace SamFirm.Tests
 			{
 				using (Window window = new Window())
 				{
-					window.Form.comboBox_1.SelectedIndex = 0;
+					window.Form.modelComboBox.SelectedIndex = 0;
 					window.Get<Button>("infoButton").PerformClick();
 					window.WaitFor(() => File.Exists(opened) && File.ReadAllLines(opened).Length == 1);
 					window.Form.samsungUsbDrivercomToolStripMenuItem.PerformClick();
 					window.WaitFor(() => File.ReadAllLines(opened).Length == 2);
 					Assert.Equal(new[] { "https://updato.com/firmware-archive-select-model/?exact=1&q=SM-G950F", "https://device-drivers.example/" }, File.ReadAllLines(opened));
-					window.Form.comboBox_1.Text = "";
+					window.Form.modelComboBox.Text = "";
 					window.Get<Button>("oldFirmwareButton").PerformClick();
 					Assert.Contains("Please Select Model First", window.Log);
 				}
@@ -157,7 +157,7 @@ namespace SamFirm.Tests
 				timer.Start();
 				window.Get<ToolStripMenuItem>("aboutToolStripMenuItem").PerformClick();
 				Assert.IsType<SamFirm_advanced.SamFirm.About>(about);
-				window.Form.exitToolStripMenuItem1.PerformClick();
+				window.Form.exitToolStripMenuItem.PerformClick();
 				window.WaitFor(() => !window.Form.Visible);
 				Assert.False(File.Exists(Path.Combine(Application.StartupPath, "DLL", "models.ini")));
 			}
