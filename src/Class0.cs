@@ -14,49 +14,49 @@ namespace SamFirm
 	internal static class Class0
 	{
 		/// <summary>
-		/// A lookup's answer. string_5 empty means nothing was found.
+		/// A lookup's answer. FileName empty means nothing was found.
 		/// </summary>
-		public struct Struct0
+		public struct FirmwareInfo
 		{
-			public string string_0;
+			public string Model;
 
-			public string string_2;
+			public string Version;
 
-			public string string_5;
+			public string FileName;
 
-			public string string_6;
+			public string ModelPath;
 
 			/// <summary>
 			/// The size in bytes, as decimal text.
 			/// </summary>
-			public string string_7;
+			public string Size;
 
-			public string string_8;
+			public string ModelType;
 
-			public string string_9;
+			public string Region;
 
-			public string string_10;
+			public string LogicValueFactory;
 
-			public string string_11;
+			public string LogicValueHome;
 
 			/// <summary>
-			/// 1 factory, 0 home: selects string_10 or string_11 for the .enc4 key.
+			/// 1 factory, 0 home: selects LogicValueFactory or LogicValueHome for the .enc4 key.
 			/// </summary>
-			public int int_0;
+			public int BinaryNature;
 
 			/// <summary>
 			/// BINARY_CRC as BitConverter.GetBytes of the number; null when the answer has none.
 			/// </summary>
-			public byte[] byte_0;
+			public byte[] Crc;
 		}
 
 		/// <summary>
 		/// Looks up the newest firmware. An unknown model and region, or an answer whose status is
 		/// not 200, gives an empty struct; a failed request throws.
 		/// </summary>
-		public static Struct0 smethod_3(string model, string region, bool binaryNature)
+		public static FirmwareInfo smethod_3(string model, string region, bool binaryNature)
 		{
-			Struct0 result = default(Struct0);
+			FirmwareInfo result = default(FirmwareInfo);
 			string version = LatestVersion(model, region);
 			if (version == null)
 			{
@@ -71,19 +71,19 @@ namespace SamFirm
 			}
 			XElement put = answer.Element("FUSBody").Element("Put");
 			Func<string, string> field = (string name) => (string)put.Element(name)?.Element("Data");
-			result.string_0 = field("DEVICE_MODEL_NAME");
-			result.string_2 = (string)results.Element("LATEST_FW_VERSION").Element("Data");
-			result.string_5 = field("BINARY_NAME");
-			result.string_6 = field("MODEL_PATH");
-			result.string_7 = field("BINARY_BYTE_SIZE");
-			result.string_8 = field("DEVICE_MODEL_TYPE");
-			result.string_9 = field("DEVICE_LOCAL_CODE");
-			result.string_10 = field("LOGIC_VALUE_FACTORY");
-			result.string_11 = field("LOGIC_VALUE_HOME");
-			result.int_0 = int.Parse(field("BINARY_NATURE"));
+			result.Model = field("DEVICE_MODEL_NAME");
+			result.Version = (string)results.Element("LATEST_FW_VERSION").Element("Data");
+			result.FileName = field("BINARY_NAME");
+			result.ModelPath = field("MODEL_PATH");
+			result.Size = field("BINARY_BYTE_SIZE");
+			result.ModelType = field("DEVICE_MODEL_TYPE");
+			result.Region = field("DEVICE_LOCAL_CODE");
+			result.LogicValueFactory = field("LOGIC_VALUE_FACTORY");
+			result.LogicValueHome = field("LOGIC_VALUE_HOME");
+			result.BinaryNature = int.Parse(field("BINARY_NATURE"));
 			if (!string.IsNullOrEmpty(field("BINARY_CRC")))
 			{
-				result.byte_0 = BitConverter.GetBytes(uint.Parse(field("BINARY_CRC")));
+				result.Crc = BitConverter.GetBytes(uint.Parse(field("BINARY_CRC")));
 			}
 			return result;
 		}

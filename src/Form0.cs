@@ -32,10 +32,10 @@ namespace ns0
 		}
 
 		/// <summary>
-		/// Filled by the lookup worker and read by the download and decrypt workers. string_5 empty
+		/// Filled by the lookup worker and read by the download and decrypt workers. FileName empty
 		/// means no file is known yet.
 		/// </summary>
-		private Class0.Struct0 firmwareInfo;
+		private Class0.FirmwareInfo firmwareInfo;
 
 		/// <summary>
 		/// Pause request and "worker still busy" guard in one. Set by the pause click or close;
@@ -1122,7 +1122,7 @@ namespace ns0
 				Class5.smethod_4("Download thread is still running. Please wait.");
 				return;
 			}
-			if (string.IsNullOrEmpty(firmwareInfo.string_5))
+			if (string.IsNullOrEmpty(firmwareInfo.FileName))
 			{
 				Class5.smethod_4("No file to download. Please check for update first.");
 				return;
@@ -1132,8 +1132,8 @@ namespace ns0
 				// Builds the last two extensions of the server file name so the saved file keeps
 				// them. For "a.tar.md5.enc4", GetFileNameWithoutExtension gives "a.tar.md5", its
 				// extension is ".md5", and the result is ".md5.enc4".
-				string text = Path.GetExtension(Path.GetFileNameWithoutExtension(firmwareInfo.string_5)) + Path.GetExtension(firmwareInfo.string_5);
-				saveFileDialog.FileName = firmwareInfo.string_5;
+				string text = Path.GetExtension(Path.GetFileNameWithoutExtension(firmwareInfo.FileName)) + Path.GetExtension(firmwareInfo.FileName);
+				saveFileDialog.FileName = firmwareInfo.FileName;
 				if (saveFileDialog.ShowDialog() != DialogResult.OK)
 				{
 					Class5.smethod_4("下载取消。");
@@ -1150,7 +1150,7 @@ namespace ns0
 				{
 					filePath = saveFileDialog.FileName;
 				}
-				Class5.smethod_4("\n文件名：" + firmwareInfo.string_5);
+				Class5.smethod_4("\n文件名：" + firmwareInfo.FileName);
 				// OverwritePrompt is off, so this is the only check for an existing file. Yes
 				// keeps the file, No deletes it first, and Cancel or any other result aborts.
 				if (File.Exists(filePath))
@@ -1705,7 +1705,7 @@ namespace ns0
 				firmwareInfo = Class0.smethod_3(modelComboBox.Text, regionCode, binaryNatureCheckBox.Checked);
 				// No file name means the lookup found nothing, so the previous result fields are
 				// cleared.
-				if (string.IsNullOrEmpty(firmwareInfo.string_5))
+				if (string.IsNullOrEmpty(firmwareInfo.FileName))
 				{
 					fileTextBox.Invoke(new Action(ClearFileName));
 					versionTextBox.Invoke(new Action(ClearVersion));
@@ -1715,11 +1715,11 @@ namespace ns0
 				{
 					fileTextBox.Invoke(new Action(ShowFileName));
 					versionTextBox.Invoke(new Action(ShowVersion));
-					// string_7 is a byte count in decimal text, and a non-number throws into the
+					// Size is a byte count in decimal text, and a non-number throws into the
 					// catch below. For example, 1610612736 / 1024^3 = 1.5, shown as "1.5 GB".
 					// Rounding is to three places, and invariant culture keeps '.' as the
 					// separator.
-					double size = Math.Round((double)long.Parse(firmwareInfo.string_7) / 1024.0 / 1024.0 / 1024.0, 3);
+					double size = Math.Round((double)long.Parse(firmwareInfo.Size) / 1024.0 / 1024.0 / 1024.0, 3);
 					sizeLabel.Invoke((MethodInvoker)delegate
 					{
 						sizeLabel.Text = size.ToString(CultureInfo.InvariantCulture) + " GB";
@@ -1751,12 +1751,12 @@ namespace ns0
 
 		private void ShowFileName()
 		{
-			fileTextBox.Text = firmwareInfo.string_5;
+			fileTextBox.Text = firmwareInfo.FileName;
 		}
 
 		private void ShowVersion()
 		{
-			versionTextBox.Text = firmwareInfo.string_2;
+			versionTextBox.Text = firmwareInfo.Version;
 		}
 
 		/// <summary>
@@ -1771,7 +1771,7 @@ namespace ns0
 				MethodInvoker method = ShowPauseButton;
 				downloadButton.Invoke(method);
 				Class5.smethod_4("下载路径：" + filePath);
-				Class0.smethod_0(firmwareInfo.string_6, firmwareInfo.string_5, firmwareInfo.string_2, firmwareInfo.string_9, firmwareInfo.string_8, filePath, firmwareInfo.string_7);
+				Class0.smethod_0(firmwareInfo.ModelPath, firmwareInfo.FileName, firmwareInfo.Version, firmwareInfo.Region, firmwareInfo.ModelType, filePath, firmwareInfo.Size);
 				// Once the transfer call returns, the stop flag tells a pause apart from a
 				// finished download. It is cleared here so the next click can start again.
 				if (IsStopRequested())
@@ -1790,14 +1790,14 @@ namespace ns0
 					// Stays true when no CRC value is present, so auto-decrypt still runs on an
 					// unchecked file.
 					bool crcMatched = true;
-					if (firmwareInfo.byte_0 == null)
+					if (firmwareInfo.Crc == null)
 					{
 						Class5.smethod_4("Error: Unable to check CRC. Value not set by Samsung");
 					}
 					else
 					{
 						Class5.smethod_4("\nChecking CRC32...");
-						if (!Utility.CRCCheck(filePath, firmwareInfo.byte_0))
+						if (!Utility.CRCCheck(filePath, firmwareInfo.Crc))
 						{
 							Class5.smethod_4("Error: CRC does not match. Please redownload the file.");
 							// A file that fails the CRC check is deleted, so a later resume starts
@@ -1869,19 +1869,19 @@ namespace ns0
 				// straight to smethod_2 without key setup.
 				if (filePath.EndsWith(".enc2"))
 				{
-					Class1.smethod_4(firmwareInfo.string_9, firmwareInfo.string_0, firmwareInfo.string_2);
+					Class1.smethod_4(firmwareInfo.Region, firmwareInfo.Model, firmwareInfo.Version);
 				}
 				else if (filePath.EndsWith(".enc4"))
 				{
-					// For ".enc4", int_0 equal to 1 selects string_10; every other value selects
-					// string_11.
-					if (firmwareInfo.int_0 == 1)
+					// For ".enc4", BinaryNature equal to 1 selects LogicValueFactory; every other value
+					// selects LogicValueHome.
+					if (firmwareInfo.BinaryNature == 1)
 					{
-						Class1.smethod_3(firmwareInfo.string_2, firmwareInfo.string_10);
+						Class1.smethod_3(firmwareInfo.Version, firmwareInfo.LogicValueFactory);
 					}
 					else
 					{
-						Class1.smethod_3(firmwareInfo.string_2, firmwareInfo.string_11);
+						Class1.smethod_3(firmwareInfo.Version, firmwareInfo.LogicValueHome);
 					}
 				}
 				// The output goes in the same folder, minus the last extension. For example,

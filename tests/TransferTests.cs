@@ -57,8 +57,8 @@ namespace SamFirm.Tests
 			using (StandIn standIn = new StandIn())
 			using (Window window = CheckedWindow(false, false))
 			{
-				Class0.Struct0 firmwareInfo = window.Get<Class0.Struct0>("firmwareInfo");
-				firmwareInfo.byte_0 = BitConverter.GetBytes(BitConverter.ToUInt32(firmwareInfo.byte_0, 0) + 1);
+				Class0.FirmwareInfo firmwareInfo = window.Get<Class0.FirmwareInfo>("firmwareInfo");
+				firmwareInfo.Crc = BitConverter.GetBytes(BitConverter.ToUInt32(firmwareInfo.Crc, 0) + 1);
 				window.Set("firmwareInfo", firmwareInfo);
 				string file = standIn.SavePath(".enc4");
 				window.Download(file);

@@ -80,7 +80,7 @@ namespace SamFirm.Tests
 				window.Check(StandIn.Model, "Germany (DBT)");
 				Assert.Equal(StandIn.FileName + ".enc4", window.Get<TextBox>("fileTextBox").Text);
 				Assert.Equal(StandIn.Version, window.Form.versionTextBox.Text);
-				Assert.Equal(standIn.Encrypted(0).Length.ToString(), window.Get<Class0.Struct0>("firmwareInfo").string_7);
+				Assert.Equal(standIn.Encrypted(0).Length.ToString(), window.Get<Class0.FirmwareInfo>("firmwareInfo").Size);
 				Assert.Equal("0 GB", window.Get<Label>("sizeLabel").Text);
 				window.Check("SM-A515F", "DBT");
 				Assert.Equal("", window.Get<TextBox>("fileTextBox").Text);
