@@ -35,7 +35,7 @@ namespace ns0
 		/// Filled by the lookup worker and read by the download and decrypt workers. FileName empty
 		/// means no file is known yet.
 		/// </summary>
-		private Class0.FirmwareInfo firmwareInfo;
+		private FusClient.FirmwareInfo firmwareInfo;
 
 		/// <summary>
 		/// Pause request and "worker still busy" guard in one. Set by the pause click or close;
@@ -195,9 +195,9 @@ namespace ns0
 
 		private void Form0_Load(object sender, EventArgs e)
 		{
-			Class5.smethod_1(this);
-			Class13.smethod_1(this);
-			Class1.smethod_1(this);
+			Logger.SetForm(this);
+			Transfer.SetForm(this);
+			Decryptor.SetForm(this);
 			// A missing or unreadable list file leaves both combo boxes empty, and typed entries
 			// still work. Both files are deleted on close and on Exit.
 			try
@@ -210,28 +210,28 @@ namespace ns0
 			catch
 			{
 			}
-			modelComboBox.Text = Class11.smethod_1("Model");
-			regionComboBox.Text = Class11.smethod_1("Region");
+			modelComboBox.Text = Settings.Get("Model");
+			regionComboBox.Text = Settings.Get("Region");
 			// bool.Parse accepts only "True"/"False" (any case) and throws on anything else,
 			// including an empty setting. FormClosing writes these values with bool.ToString.
-			binaryNatureCheckBox.Checked = bool.Parse(Class11.smethod_1("BinaryNature"));
-			autoDecryptCheckBox.Checked = bool.Parse(Class11.smethod_1("AutoDecrypt"));
+			binaryNatureCheckBox.Checked = bool.Parse(Settings.Get("BinaryNature"));
+			autoDecryptCheckBox.Checked = bool.Parse(Settings.Get("AutoDecrypt"));
 			// The help text, the certificate callback and the disabled buttons apply only when
 			// both saved values are non-empty. Otherwise the placeholder texts are set, and
 			// checkButton_Click compares against them literally.
 			if (!string.IsNullOrEmpty(modelComboBox.Text) && !string.IsNullOrEmpty(regionComboBox.Text))
 			{
 				FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
-				Class5.smethod_4("SamFirm v" + versionInfo.FileVersion + " 汉化 By 100200300");
-				Class5.smethod_4("使用说明：");
-				Class5.smethod_4("1、选择需要下载的手机型号。");
-				Class5.smethod_4("2、选择地区代码，如国行手机就填写CHC。");
+				Logger.WriteLine("SamFirm v" + versionInfo.FileVersion + " 汉化 By 100200300");
+				Logger.WriteLine("使用说明：");
+				Logger.WriteLine("1、选择需要下载的手机型号。");
+				Logger.WriteLine("2、选择地区代码，如国行手机就填写CHC。");
 				AppendBlueText("提示：");
 				AppendBlackText("点击 (!) 按钮可获取更多信息。\n");
-				Class5.smethod_4("3、勾选下载五件套可完整下载固件，包括pit分区表。");
-				Class5.smethod_4("4、可点击检查更新。");
-				Class5.smethod_4("5、点击下载即可。");
-				Class5.smethod_4("或者点击下载旧版固件获取早期的版本。");
+				Logger.WriteLine("3、勾选下载五件套可完整下载固件，包括pit分区表。");
+				Logger.WriteLine("4、可点击检查更新。");
+				Logger.WriteLine("5、点击下载即可。");
+				Logger.WriteLine("或者点击下载旧版固件获取早期的版本。");
 				AppendBlueText("如果下拉列表没有你的机型，请手动输入信息。");
 				// Process-wide: an HTTPS certificate is accepted only when the chain and name
 				// checks report no error. It is set only in this branch.
@@ -252,15 +252,15 @@ namespace ns0
 
 		private void Form0_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			Class11.smethod_2("Model", modelComboBox.Text);
-			Class11.smethod_2("Region", regionComboBox.Text);
-			Class11.smethod_2("BinaryNature", binaryNatureCheckBox.Checked.ToString());
-			Class11.smethod_2("AutoDecrypt", autoDecryptCheckBox.Checked.ToString());
+			Settings.Set("Model", modelComboBox.Text);
+			Settings.Set("Region", regionComboBox.Text);
+			Settings.Set("BinaryNature", binaryNatureCheckBox.Checked.ToString());
+			Settings.Set("AutoDecrypt", autoDecryptCheckBox.Checked.ToString());
 			// Sets the stop flag so a running download takes the pause path once its transfer call
 			// returns.
 			SetStopRequested(true);
-			Class3.smethod_0();
-			Class5.smethod_3();
+			FusSession.End();
+			Logger.Save();
 			try
 			{
 				if (File.Exists(Application.StartupPath + "\\DLL\\models.ini"))
@@ -1063,7 +1063,7 @@ namespace ns0
 		{
 			logTextBox.Text = "";
 			FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
-			Class5.smethod_4("SamFirm v" + versionInfo.FileVersion + " By Jordan Reed\n");
+			Logger.WriteLine("SamFirm v" + versionInfo.FileVersion + " By Jordan Reed\n");
 			if (modelComboBox.Text == "Select Model")
 			{
 				ActiveControl = modelComboBox;
@@ -1081,7 +1081,7 @@ namespace ns0
 				SetRegion(regionComboBox.Text);
 				if (string.IsNullOrEmpty(modelComboBox.Text) || string.IsNullOrEmpty(regionComboBox.Text))
 				{
-					Class5.smethod_4("错误：请正确填写信息。");
+					Logger.WriteLine("错误：请正确填写信息。");
 					return;
 				}
 				BackgroundWorker backgroundWorker = new BackgroundWorker();
@@ -1119,12 +1119,12 @@ namespace ns0
 			// it. A new start in that window is refused.
 			if (IsStopRequested())
 			{
-				Class5.smethod_4("Download thread is still running. Please wait.");
+				Logger.WriteLine("Download thread is still running. Please wait.");
 				return;
 			}
 			if (string.IsNullOrEmpty(firmwareInfo.FileName))
 			{
-				Class5.smethod_4("No file to download. Please check for update first.");
+				Logger.WriteLine("No file to download. Please check for update first.");
 				return;
 			}
 			if (!reconnecting)
@@ -1136,7 +1136,7 @@ namespace ns0
 				saveFileDialog.FileName = firmwareInfo.FileName;
 				if (saveFileDialog.ShowDialog() != DialogResult.OK)
 				{
-					Class5.smethod_4("下载取消。");
+					Logger.WriteLine("下载取消。");
 					return;
 				}
 				// The save dialog has AddExtension off, so the double extension is appended here
@@ -1150,7 +1150,7 @@ namespace ns0
 				{
 					filePath = saveFileDialog.FileName;
 				}
-				Class5.smethod_4("\n文件名：" + firmwareInfo.FileName);
+				Logger.WriteLine("\n文件名：" + firmwareInfo.FileName);
 				// OverwritePrompt is off, so this is the only check for an existing file. Yes
 				// keeps the file, No deletes it first, and Cancel or any other result aborts.
 				if (File.Exists(filePath))
@@ -1163,10 +1163,10 @@ namespace ns0
 						File.Delete(filePath);
 						break;
 					case DialogResult.Cancel:
-						Class5.smethod_4("下载取消。");
+						Logger.WriteLine("下载取消。");
 						return;
 					default:
-						Class5.smethod_4("Error: Wrong DialogResult");
+						Logger.WriteLine("Error: Wrong DialogResult");
 						return;
 					}
 				}
@@ -1183,7 +1183,7 @@ namespace ns0
 			// counts as missing.
 			if (!File.Exists(filePath) && openFileDialog.ShowDialog() != DialogResult.OK)
 			{
-				Class5.smethod_4("Decrypt canceled.");
+				Logger.WriteLine("Decrypt canceled.");
 			}
 			else
 			{
@@ -1276,7 +1276,7 @@ namespace ns0
 		{
 			if (string.IsNullOrEmpty(modelComboBox.Text))
 			{
-				Class5.smethod_4("Please Select Model First");
+				Logger.WriteLine("Please Select Model First");
 			}
 			else
 			{
@@ -1702,7 +1702,7 @@ namespace ns0
 				Utility.ReconnectDownload = false;
 				// regionCode must already hold the region code from SetRegion, which
 				// checkButton_Click runs before starting this worker.
-				firmwareInfo = Class0.smethod_3(modelComboBox.Text, regionCode, binaryNatureCheckBox.Checked);
+				firmwareInfo = FusClient.GetLatestFirmware(modelComboBox.Text, regionCode, binaryNatureCheckBox.Checked);
 				// No file name means the lookup found nothing, so the previous result fields are
 				// cleared.
 				if (string.IsNullOrEmpty(firmwareInfo.FileName))
@@ -1770,36 +1770,36 @@ namespace ns0
 				Utility.ReconnectDownload = false;
 				MethodInvoker method = ShowPauseButton;
 				downloadButton.Invoke(method);
-				Class5.smethod_4("下载路径：" + filePath);
-				Class0.smethod_0(firmwareInfo.ModelPath, firmwareInfo.FileName, firmwareInfo.Version, firmwareInfo.Region, firmwareInfo.ModelType, filePath, firmwareInfo.Size);
+				Logger.WriteLine("下载路径：" + filePath);
+				FusClient.DownloadFirmware(firmwareInfo.ModelPath, firmwareInfo.FileName, firmwareInfo.Version, firmwareInfo.Region, firmwareInfo.ModelType, filePath, firmwareInfo.Size);
 				// Once the transfer call returns, the stop flag tells a pause apart from a
 				// finished download. It is cleared here so the next click can start again.
 				if (IsStopRequested())
 				{
-					Class5.smethod_4("下载暂停。");
+					Logger.WriteLine("下载暂停。");
 					SetStopRequested(false);
 					if (Utility.ReconnectDownload)
 					{
-						Class5.smethod_4("Reconnecting...");
+						Logger.WriteLine("Reconnecting...");
 						Utility.Reconnect(downloadButton_Click);
 					}
 				}
 				else
 				{
-					Class5.smethod_4("Download finished.");
+					Logger.WriteLine("Download finished.");
 					// Stays true when no CRC value is present, so auto-decrypt still runs on an
 					// unchecked file.
 					bool crcMatched = true;
 					if (firmwareInfo.Crc == null)
 					{
-						Class5.smethod_4("Error: Unable to check CRC. Value not set by Samsung");
+						Logger.WriteLine("Error: Unable to check CRC. Value not set by Samsung");
 					}
 					else
 					{
-						Class5.smethod_4("\nChecking CRC32...");
+						Logger.WriteLine("\nChecking CRC32...");
 						if (!Utility.CRCCheck(filePath, firmwareInfo.Crc))
 						{
-							Class5.smethod_4("Error: CRC does not match. Please redownload the file.");
+							Logger.WriteLine("Error: CRC does not match. Please redownload the file.");
 							// A file that fails the CRC check is deleted, so a later resume starts
 							// from an empty file.
 							File.Delete(filePath);
@@ -1807,7 +1807,7 @@ namespace ns0
 						}
 						else
 						{
-							Class5.smethod_4("CRC matched.");
+							Logger.WriteLine("CRC matched.");
 						}
 					}
 					if (crcMatched && autoDecryptCheckBox.Checked)
@@ -1830,7 +1830,7 @@ namespace ns0
 			}
 			catch (Exception ex)
 			{
-				Class5.smethod_4("Error Download_button_Click() -> " + ex);
+				Logger.WriteLine("Error Download_button_Click() -> " + ex);
 				// A failed transfer ends the worker as a pause does: the stop flag is cleared and
 				// the controls and the resume caption come back.
 				SetStopRequested(false);
@@ -1862,14 +1862,14 @@ namespace ns0
 		private void DecryptWorker(object sender, DoWorkEventArgs e)
 		{
 			SetControlsEnabled(false);
-			Class5.smethod_4("\n正在解密固件……");
+			Logger.WriteLine("\n正在解密固件……");
 			try
 			{
-				// The file suffix decides which key setup runs before smethod_2. Any other suffix goes
-				// straight to smethod_2 without key setup.
+				// The file suffix decides which key setup runs before DecryptFile. Any other suffix goes
+				// straight to DecryptFile without key setup.
 				if (filePath.EndsWith(".enc2"))
 				{
-					Class1.smethod_4(firmwareInfo.Region, firmwareInfo.Model, firmwareInfo.Version);
+					Decryptor.SetEnc2Key(firmwareInfo.Region, firmwareInfo.Model, firmwareInfo.Version);
 				}
 				else if (filePath.EndsWith(".enc4"))
 				{
@@ -1877,25 +1877,25 @@ namespace ns0
 					// selects LogicValueHome.
 					if (firmwareInfo.BinaryNature == 1)
 					{
-						Class1.smethod_3(firmwareInfo.Version, firmwareInfo.LogicValueFactory);
+						Decryptor.SetEnc4Key(firmwareInfo.Version, firmwareInfo.LogicValueFactory);
 					}
 					else
 					{
-						Class1.smethod_3(firmwareInfo.Version, firmwareInfo.LogicValueHome);
+						Decryptor.SetEnc4Key(firmwareInfo.Version, firmwareInfo.LogicValueHome);
 					}
 				}
 				// The output goes in the same folder, minus the last extension. For example,
 				// "C:\fw\a.tar.md5.enc4" becomes "C:\fw\a.tar.md5".
-				Class1.smethod_2(filePath, Path.Combine(Path.GetDirectoryName(filePath), Path.GetFileNameWithoutExtension(filePath)));
+				Decryptor.DecryptFile(filePath, Path.Combine(Path.GetDirectoryName(filePath), Path.GetFileNameWithoutExtension(filePath)));
 			}
 			catch (Exception ex)
 			{
 				// A failed decrypt keeps the encrypted file and gives the controls back.
-				Class5.smethod_4("Error DecryptWorker() -> " + ex);
+				Logger.WriteLine("Error DecryptWorker() -> " + ex);
 				SetControlsEnabled(true);
 				return;
 			}
-			Class5.smethod_4("解密完成");
+			Logger.WriteLine("解密完成");
 			SetControlsEnabled(true);
 			// The encrypted source is deleted after decrypting. Only IOException is caught here.
 			try
@@ -1907,12 +1907,12 @@ namespace ns0
 				}
 				else
 				{
-					Class5.smethod_4("");
+					Logger.WriteLine("");
 				}
 			}
 			catch (IOException ex)
 			{
-				Class5.smethod_4(ex.Message);
+				Logger.WriteLine(ex.Message);
 			}
 		}
 	}

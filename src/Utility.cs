@@ -46,7 +46,7 @@ namespace SamFirm
 		{
 			try
 			{
-				WebRequest request = WebRequest.Create(Class11.smethod_1("CloudServer"));
+				WebRequest request = WebRequest.Create(Settings.Get("CloudServer"));
 				request.Timeout = 5000;
 				request.GetResponse().Close();
 				return true;
@@ -75,7 +75,7 @@ namespace SamFirm
 		}
 
 		/// <summary>
-		/// crc holds the CRC-32 as Class0 stores BINARY_CRC: BitConverter.GetBytes of the number.
+		/// crc holds the CRC-32 as FusClient stores BINARY_CRC: BitConverter.GetBytes of the number.
 		/// </summary>
 		public static bool CRCCheck(string file, byte[] crc)
 		{

@@ -10,10 +10,10 @@ namespace SamFirm.Tests
 	{
 		private static Window CheckedWindow(bool binaryNature, bool autoDecrypt)
 		{
-			Class11.smethod_2("Model", StandIn.Model);
-			Class11.smethod_2("Region", StandIn.Region);
-			Class11.smethod_2("BinaryNature", binaryNature.ToString());
-			Class11.smethod_2("AutoDecrypt", autoDecrypt.ToString());
+			Settings.Set("Model", StandIn.Model);
+			Settings.Set("Region", StandIn.Region);
+			Settings.Set("BinaryNature", binaryNature.ToString());
+			Settings.Set("AutoDecrypt", autoDecrypt.ToString());
 			Window window = new Window();
 			window.Check(StandIn.Model, StandIn.Region);
 			return window;
@@ -57,7 +57,7 @@ namespace SamFirm.Tests
 			using (StandIn standIn = new StandIn())
 			using (Window window = CheckedWindow(false, false))
 			{
-				Class0.FirmwareInfo firmwareInfo = window.Get<Class0.FirmwareInfo>("firmwareInfo");
+				FusClient.FirmwareInfo firmwareInfo = window.Get<FusClient.FirmwareInfo>("firmwareInfo");
 				firmwareInfo.Crc = BitConverter.GetBytes(BitConverter.ToUInt32(firmwareInfo.Crc, 0) + 1);
 				window.Set("firmwareInfo", firmwareInfo);
 				string file = standIn.SavePath(".enc4");

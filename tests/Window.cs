@@ -133,7 +133,7 @@ namespace SamFirm.Tests
 			listener.Stop();
 			foreach (string host in new[] { "FotaServer", "FusServer", "CloudServer" })
 			{
-				Class11.smethod_2(host, "http://127.0.0.1:" + port);
+				Settings.Set(host, "http://127.0.0.1:" + port);
 			}
 			Start();
 		}

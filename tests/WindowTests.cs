@@ -11,10 +11,10 @@ namespace SamFirm.Tests
 	{
 		private static void SaveSettings(string model, string region)
 		{
-			Class11.smethod_2("Model", model);
-			Class11.smethod_2("Region", region);
-			Class11.smethod_2("BinaryNature", "False");
-			Class11.smethod_2("AutoDecrypt", "True");
+			Settings.Set("Model", model);
+			Settings.Set("Region", region);
+			Settings.Set("BinaryNature", "False");
+			Settings.Set("AutoDecrypt", "True");
 		}
 
 		[Fact]
@@ -44,7 +44,7 @@ namespace SamFirm.Tests
 			}
 			Assert.False(File.Exists(Path.Combine(Application.StartupPath, "DLL", "models.ini")));
 			Assert.False(File.Exists(Path.Combine(Application.StartupPath, "DLL", "region.ini")));
-			Assert.Equal("True", Class11.smethod_1("BinaryNature"));
+			Assert.Equal("True", Settings.Get("BinaryNature"));
 			using (Window window = new Window())
 			{
 				Assert.Equal(5, window.Form.modelComboBox.Items.Count);
@@ -80,7 +80,7 @@ namespace SamFirm.Tests
 				window.Check(StandIn.Model, "Germany (DBT)");
 				Assert.Equal(StandIn.FileName + ".enc4", window.Get<TextBox>("fileTextBox").Text);
 				Assert.Equal(StandIn.Version, window.Form.versionTextBox.Text);
-				Assert.Equal(standIn.Encrypted(0).Length.ToString(), window.Get<Class0.FirmwareInfo>("firmwareInfo").Size);
+				Assert.Equal(standIn.Encrypted(0).Length.ToString(), window.Get<FusClient.FirmwareInfo>("firmwareInfo").Size);
 				Assert.Equal("0 GB", window.Get<Label>("sizeLabel").Text);
 				window.Check("SM-A515F", "DBT");
 				Assert.Equal("", window.Get<TextBox>("fileTextBox").Text);

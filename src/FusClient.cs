@@ -11,7 +11,7 @@ namespace SamFirm
 	/// The firmware lookup and download against Samsung's servers (shared/fus-protocol.md). The
 	/// three hosts are the settings FotaServer, FusServer and CloudServer.
 	/// </summary>
-	internal static class Class0
+	internal static class FusClient
 	{
 		/// <summary>
 		/// A lookup's answer. FileName empty means nothing was found.
@@ -54,7 +54,7 @@ namespace SamFirm
 		/// Looks up the newest firmware. An unknown model and region, or an answer whose status is
 		/// not 200, gives an empty struct; a failed request throws.
 		/// </summary>
-		public static FirmwareInfo smethod_3(string model, string region, bool binaryNature)
+		public static FirmwareInfo GetLatestFirmware(string model, string region, bool binaryNature)
 		{
 			FirmwareInfo result = default(FirmwareInfo);
 			string version = LatestVersion(model, region);
@@ -62,8 +62,8 @@ namespace SamFirm
 			{
 				return result;
 			}
-			Class3.smethod_1();
-			XElement answer = Post("NF_DownloadBinaryInform.do", "ACCESS_MODE", "2", "BINARY_NATURE", binaryNature ? "1" : "0", "CLIENT_PRODUCT", "Smart Switch", "DEVICE_FW_VERSION", version, "DEVICE_LOCAL_CODE", region, "DEVICE_MODEL_NAME", model, "LOGIC_CHECK", LogicCheck(version, Class3.string_1));
+			FusSession.Start();
+			XElement answer = Post("NF_DownloadBinaryInform.do", "ACCESS_MODE", "2", "BINARY_NATURE", binaryNature ? "1" : "0", "CLIENT_PRODUCT", "Smart Switch", "DEVICE_FW_VERSION", version, "DEVICE_LOCAL_CODE", region, "DEVICE_MODEL_NAME", model, "LOGIC_CHECK", LogicCheck(version, FusSession.Nonce));
 			XElement results = answer.Element("FUSBody").Element("Results");
 			if ((string)results.Element("Status") != "200")
 			{
@@ -93,17 +93,17 @@ namespace SamFirm
 		/// that a partial file is resumed. It starts a new session, since the server may have
 		/// forgotten the lookup's.
 		/// </summary>
-		public static void smethod_0(string path, string file, string version, string region, string modelType, string saveTo, string size)
+		public static void DownloadFirmware(string path, string file, string version, string region, string modelType, string saveTo, string size)
 		{
-			Class3.smethod_1();
+			FusSession.Start();
 			string name = file.Split('.')[0];
-			XElement answer = Post("NF_DownloadBinaryInitForMass.do", "BINARY_FILE_NAME", file, "DEVICE_FW_VERSION", version, "DEVICE_LOCAL_CODE", region, "DEVICE_MODEL_TYPE", modelType, "LOGIC_CHECK", LogicCheck(name.Substring(name.Length - 16), Class3.string_1));
+			XElement answer = Post("NF_DownloadBinaryInitForMass.do", "BINARY_FILE_NAME", file, "DEVICE_FW_VERSION", version, "DEVICE_LOCAL_CODE", region, "DEVICE_MODEL_TYPE", modelType, "LOGIC_CHECK", LogicCheck(name.Substring(name.Length - 16), FusSession.Nonce));
 			string status = (string)answer.Element("FUSBody").Element("Results").Element("Status");
 			if (status != "200")
 			{
 				throw new WebException("BinaryInit refused, status " + status);
 			}
-			Class13.smethod_0(Class11.smethod_1("CloudServer") + "/NF_DownloadBinaryForMass.do?file=" + path + file, saveTo, long.Parse(size));
+			Transfer.Download(Settings.Get("CloudServer") + "/NF_DownloadBinaryForMass.do?file=" + path + file, saveTo, long.Parse(size));
 		}
 
 		/// <summary>
@@ -123,7 +123,7 @@ namespace SamFirm
 			string latest;
 			try
 			{
-				using (WebResponse response = WebRequest.Create(Class11.smethod_1("FotaServer") + "/firmware/" + region + "/" + model + "/version.xml").GetResponse())
+				using (WebResponse response = WebRequest.Create(Settings.Get("FotaServer") + "/firmware/" + region + "/" + model + "/version.xml").GetResponse())
 				{
 					latest = XDocument.Load(response.GetResponseStream()).Root.Element("firmware").Element("version").Element("latest").Value;
 				}
@@ -156,14 +156,14 @@ namespace SamFirm
 			}
 			XElement message = new XElement("FUSMsg", new XElement("FUSHdr", new XElement("ProtoVer", "1.0")), new XElement("FUSBody", put));
 			byte[] body = Encoding.UTF8.GetBytes(message.ToString(SaveOptions.DisableFormatting));
-			HttpWebRequest request = Class3.smethod_2(Class11.smethod_1("FusServer") + "/" + page, false);
+			HttpWebRequest request = FusSession.CreateRequest(Settings.Get("FusServer") + "/" + page, false);
 			request.Method = "POST";
 			request.ContentType = "application/xml";
 			using (Stream stream = request.GetRequestStream())
 			{
 				stream.Write(body, 0, body.Length);
 			}
-			using (HttpWebResponse response = Class3.smethod_3(request))
+			using (HttpWebResponse response = FusSession.GetResponse(request))
 			{
 				return XDocument.Load(response.GetResponseStream()).Root;
 			}

@@ -8,21 +8,21 @@ namespace SamFirm
 	/// The log: lines go to the main window's log box from any thread, and the box is saved to
 	/// SamFirm.log beside the exe when the window closes.
 	/// </summary>
-	internal static class Class5
+	internal static class Logger
 	{
 		private static Form0 form;
 
-		public static void smethod_1(Form0 form0)
+		public static void SetForm(Form0 form0)
 		{
 			form = form0;
 		}
 
-		public static void smethod_3()
+		public static void Save()
 		{
 			File.WriteAllText(Path.Combine(Application.StartupPath, "SamFirm.log"), form.GetLogTextBox().Text);
 		}
 
-		public static void smethod_4(string text)
+		public static void WriteLine(string text)
 		{
 			form.GetLogTextBox().Invoke((MethodInvoker)delegate
 			{

@@ -9,11 +9,11 @@ namespace SamFirm
 	/// <summary>
 	/// The file transfer: progress bar, speed label and the stop flag of the main window.
 	/// </summary>
-	internal static class Class13
+	internal static class Transfer
 	{
 		private static Form0 form;
 
-		public static void smethod_1(Form0 form0)
+		public static void SetForm(Form0 form0)
 		{
 			form = form0;
 		}
@@ -23,15 +23,15 @@ namespace SamFirm
 		/// the stop flag is set. A connection that drops before the end sets ReconnectDownload and
 		/// the stop flag, so that DownloadWorker reconnects.
 		/// </summary>
-		public static void smethod_0(string url, string saveTo, long size)
+		public static void Download(string url, string saveTo, long size)
 		{
 			long done = File.Exists(saveTo) ? new FileInfo(saveTo).Length : 0;
-			HttpWebRequest request = Class3.smethod_2(url, true);
+			HttpWebRequest request = FusSession.CreateRequest(url, true);
 			if (done > 0)
 			{
 				request.AddRange(done);
 			}
-			using (HttpWebResponse response = Class3.smethod_3(request))
+			using (HttpWebResponse response = FusSession.GetResponse(request))
 			{
 				// 200 instead of 206: the server sends the whole file.
 				if (response.StatusCode != HttpStatusCode.PartialContent)

@@ -9,13 +9,13 @@ namespace SamFirm
 	/// Decrypts .enc2 and .enc4 files: AES-128-ECB with the MD5 digest of a string as the key
 	/// (shared/fus-protocol.md §8).
 	/// </summary>
-	internal static class Class1
+	internal static class Decryptor
 	{
 		private static Form0 form;
 
 		private static byte[] key;
 
-		public static void smethod_1(Form0 form0)
+		public static void SetForm(Form0 form0)
 		{
 			form = form0;
 		}
@@ -24,7 +24,7 @@ namespace SamFirm
 		/// Decrypts input into output and strips the padding at the end; progress goes to the
 		/// main window's bar.
 		/// </summary>
-		public static void smethod_2(string input, string output)
+		public static void DecryptFile(string input, string output)
 		{
 			using (Aes aes = Aes.Create())
 			{
@@ -49,15 +49,15 @@ namespace SamFirm
 		/// <summary>
 		/// The .enc4 key: the logic check of the version with the logic value.
 		/// </summary>
-		public static void smethod_3(string version, string logicValue)
+		public static void SetEnc4Key(string version, string logicValue)
 		{
-			SetKey(Class0.LogicCheck(version, logicValue));
+			SetKey(FusClient.LogicCheck(version, logicValue));
 		}
 
 		/// <summary>
 		/// The .enc2 key.
 		/// </summary>
-		public static void smethod_4(string region, string model, string version)
+		public static void SetEnc2Key(string region, string model, string version)
 		{
 			SetKey(region + ":" + model + ":" + version);
 		}
