@@ -1,7 +1,6 @@
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
-using ns0;
 
 namespace SamFirm
 {
@@ -11,13 +10,13 @@ namespace SamFirm
 	/// </summary>
 	internal static class Decryptor
 	{
-		private static Form0 form;
+		private static MainForm form;
 
 		private static byte[] key;
 
-		public static void SetForm(Form0 form0)
+		public static void SetForm(MainForm mainForm)
 		{
-			form = form0;
+			form = mainForm;
 		}
 
 		/// <summary>

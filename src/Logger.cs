@@ -1,6 +1,5 @@
 using System.IO;
 using System.Windows.Forms;
-using ns0;
 
 namespace SamFirm
 {
@@ -10,11 +9,11 @@ namespace SamFirm
 	/// </summary>
 	internal static class Logger
 	{
-		private static Form0 form;
+		private static MainForm form;
 
-		public static void SetForm(Form0 form0)
+		public static void SetForm(MainForm mainForm)
 		{
-			form = form0;
+			form = mainForm;
 		}
 
 		public static void Save()

@@ -3,7 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
-namespace ns0
+namespace SamFirm
 {
 	internal static class Program
 	{
@@ -11,12 +11,12 @@ namespace ns0
 		private static void Main()
 		{
 			WriteLists();
-			Application.Run(new Form0());
+			Application.Run(new MainForm());
 		}
 
 		/// <summary>
-		/// Form0 reads DLL\models.ini and DLL\region.ini at load and deletes them at close, so they
-		/// are written anew from the exe's resources at every start.
+		/// MainForm reads DLL\models.ini and DLL\region.ini at load and deletes them at close, so
+		/// they are written anew from the exe's resources at every start.
 		/// </summary>
 		internal static void WriteLists()
 		{
@@ -24,7 +24,7 @@ namespace ns0
 			Directory.CreateDirectory(folder);
 			foreach (string name in new[] { "models.ini", "region.ini" })
 			{
-				using (Stream resource = Assembly.GetExecutingAssembly().GetManifestResourceStream("ns0.DLL." + name))
+				using (Stream resource = Assembly.GetExecutingAssembly().GetManifestResourceStream("SamFirm.DLL." + name))
 				using (FileStream file = File.Create(Path.Combine(folder, name)))
 				{
 					resource.CopyTo(file);

@@ -2,7 +2,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Windows.Forms;
-using ns0;
 
 namespace SamFirm
 {
@@ -11,11 +10,11 @@ namespace SamFirm
 	/// </summary>
 	internal static class Transfer
 	{
-		private static Form0 form;
+		private static MainForm form;
 
-		public static void SetForm(Form0 form0)
+		public static void SetForm(MainForm mainForm)
 		{
-			form = form0;
+			form = mainForm;
 		}
 
 		/// <summary>

@@ -5,7 +5,6 @@ using System.IO.Hashing;
 using System.Net;
 using System.Threading;
 using Microsoft.WindowsAPICodePack.Taskbar;
-using ns0;
 
 namespace SamFirm
 {
@@ -34,7 +33,7 @@ namespace SamFirm
 				{
 					if (ServerAnswers())
 					{
-						handler(null, new Form0.ReconnectEventArgs { isReconnect = true });
+						handler(null, new MainForm.ReconnectEventArgs { isReconnect = true });
 						return;
 					}
 					Thread.Sleep(3000);

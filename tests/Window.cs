@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using FusServer;
-using ns0;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -19,12 +18,12 @@ namespace SamFirm.Tests
 	/// </summary>
 	internal sealed class Window : IDisposable
 	{
-		public readonly Form0 Form;
+		public readonly MainForm Form;
 
 		public Window()
 		{
 			Program.WriteLists();
-			Form = new Form0();
+			Form = new MainForm();
 			Form.Show();
 		}
 
@@ -32,17 +31,17 @@ namespace SamFirm.Tests
 
 		public T Get<T>(string field)
 		{
-			return (T)typeof(Form0).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+			return (T)typeof(MainForm).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
 		}
 
 		public void Set(string field, object value)
 		{
-			typeof(Form0).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Form, value);
+			typeof(MainForm).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Form, value);
 		}
 
 		public void Call(string handler, EventArgs e)
 		{
-			typeof(Form0).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, new object[] { null, e });
+			typeof(MainForm).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, new object[] { null, e });
 		}
 
 		/// <summary>
@@ -83,7 +82,7 @@ namespace SamFirm.Tests
 		{
 			Form.filePath = file;
 			Utility.ReconnectDownload = true;
-			Call("downloadButton_Click", new Form0.ReconnectEventArgs { isReconnect = true });
+			Call("downloadButton_Click", new MainForm.ReconnectEventArgs { isReconnect = true });
 		}
 
 		public void Dispose()

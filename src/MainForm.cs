@@ -12,15 +12,14 @@ using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using Microsoft.WindowsAPICodePack.Taskbar;
-using SamFirm;
 
-namespace ns0
+namespace SamFirm
 {
 	/// <summary>
 	/// Main window. It resolves model and region, runs lookup, download and decrypt on
 	/// BackgroundWorker threads, and marshals UI changes through Invoke.
 	/// </summary>
-	internal sealed class Form0 : System.Windows.Forms.Form
+	internal sealed class MainForm : System.Windows.Forms.Form
 	{
 		/// <summary>
 		/// Marks a call to downloadButton_Click as an automatic reconnect (isReconnect) rather than a
@@ -132,7 +131,7 @@ namespace ns0
 
 		internal ToolStripSeparator toolStripSeparator3;
 
-		public Form0()
+		public MainForm()
 		{
 			// Network availability is sampled once here and never refreshed.
 			networkAvailable = NetworkInterface.GetIsNetworkAvailable();
@@ -193,7 +192,7 @@ namespace ns0
 			stopRequested = stop;
 		}
 
-		private void Form0_Load(object sender, EventArgs e)
+		private void MainForm_Load(object sender, EventArgs e)
 		{
 			Logger.SetForm(this);
 			Transfer.SetForm(this);
@@ -250,7 +249,7 @@ namespace ns0
 			}
 		}
 
-		private void Form0_FormClosing(object sender, FormClosingEventArgs e)
+		private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			Settings.Set("Model", modelComboBox.Text);
 			Settings.Set("Region", regionComboBox.Text);
@@ -1343,7 +1342,7 @@ namespace ns0
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form0));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
 			this.firmwareGroupBox = new System.Windows.Forms.GroupBox();
 			this.regionComboBox = new System.Windows.Forms.ComboBox();
 			this.sizeLabel = new System.Windows.Forms.Label();
@@ -1660,11 +1659,11 @@ namespace ns0
 			this.Margin = new System.Windows.Forms.Padding(2);
 			this.MaximizeBox = false;
 			this.MinimumSize = new System.Drawing.Size(694, 402);
-			this.Name = "Form0";
+			this.Name = "MainForm";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "SamFirm";
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form0_FormClosing);
-			this.Load += new System.EventHandler(this.Form0_Load);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
+			this.Load += new System.EventHandler(this.MainForm_Load);
 			this.firmwareGroupBox.ResumeLayout(false);
 			this.firmwareGroupBox.PerformLayout();
 			this.downloadGroupBox.ResumeLayout(false);
