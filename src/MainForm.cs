@@ -1718,7 +1718,7 @@ namespace SamFirm
 					// catch below. For example, 1610612736 / 1024^3 = 1.5, shown as "1.5 GB".
 					// Rounding is to three places, and invariant culture keeps '.' as the
 					// separator.
-					double size = Math.Round((double)long.Parse(firmwareInfo.Size) / 1024.0 / 1024.0 / 1024.0, 3);
+					double size = Math.Round(long.Parse(firmwareInfo.Size) / 1024.0 / 1024.0 / 1024.0, 3);
 					sizeLabel.Invoke((MethodInvoker)delegate
 					{
 						sizeLabel.Text = size.ToString(CultureInfo.InvariantCulture) + " GB";
@@ -1767,8 +1767,7 @@ namespace SamFirm
 			{
 				SetControlsEnabled(false);
 				Utility.ReconnectDownload = false;
-				MethodInvoker method = ShowPauseButton;
-				downloadButton.Invoke(method);
+				downloadButton.Invoke(new Action(ShowPauseButton));
 				Logger.WriteLine("下载路径：" + filePath);
 				FusClient.DownloadFirmware(firmwareInfo.ModelPath, firmwareInfo.FileName, firmwareInfo.Version, firmwareInfo.Region, firmwareInfo.ModelType, filePath, firmwareInfo.Size);
 				// Once the transfer call returns, the stop flag tells a pause apart from a
